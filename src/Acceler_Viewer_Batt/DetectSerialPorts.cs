@@ -1,0 +1,6 @@
+namespace DetectComPort
+{
+    public class DetectSerialPorts
+    {
+    }
+}

@@ -1,0 +1,229 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.Runtime.InteropServices;
+
+public class CmdResp
+{
+    public CmdResp()
+    {
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    virtual public bool RespLine(string[] strCmdToken, string strLine)
+    {
+        return true;
+    }
+    virtual public void RespBin(string[] strCmdToken, List<byte> RxBuf)
+    {
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool IsStr(ref List<byte> m_RxBin, string str)
+    {
+        int i;
+
+        if (m_RxBin.Count >= str.Length)
+        {
+            for (i = 0; i < str.Length; i++)
+            {
+                byte ch = (byte)(m_RxBin[i] | 0x20);
+
+                if (ch != str[i])
+                {
+                    return false;
+                }
+            }
+
+            m_RxBin.RemoveRange(0, str.Length);
+            return true;
+        }
+        return false;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool GetBatt([MarshalAs(UnmanagedType.U1)] bool bCmdTrace)
+    {
+        byte tmpByte;
+
+        WriteCmdEvt handler;
+        string text = "batt";
+
+        handler = m_OnWriteCmd;
+        if (handler != null)
+        {
+            tmpByte = (byte)(handler(bCmdTrace, text) ? 1 : 0);
+        }
+        else
+        {
+            tmpByte = (byte)(0);
+        }
+
+        return (tmpByte != 0);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool IsBatt(ref List<byte> m_RxBin, ref float fVolt)
+    {
+        if (m_RxBin.Count >= 12) {
+            if (m_RxBin[0x00] != 'v') {
+                return false;
+            }
+            if (m_RxBin[0x01] != 'o') {
+                return false;
+            }
+            if (m_RxBin[0x02] != 'l') {
+                return false;
+            }
+            if (m_RxBin[0x03] != 't') {
+                return false;
+            }
+            if (m_RxBin[0x04] != ':') {
+                return false;
+            }
+
+            byte[] volt = new byte[5];
+            System.Text.ASCIIEncoding ascii = new System.Text.ASCIIEncoding();
+            
+            m_RxBin.CopyTo(5, volt, 0, 5);
+
+            m_RxBin.RemoveRange(0, 12);
+
+            fVolt = Convert.ToSingle(ascii.GetString(volt));
+
+            return true;
+        }
+
+        return false;
+
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool IsOk(ref List<byte> m_RxBin)
+    {
+        int i;
+
+        string ok_str = "ok";
+
+        if (m_RxBin.Count >= 4)
+        {
+            for (i = 0; i < 2; i++)
+            {
+
+                byte ch = (byte)(m_RxBin[i] | 0x20);
+                
+                if (ch != ok_str[i])
+                {
+                    return false;
+                }
+            }
+
+            m_RxBin.RemoveRange(0, 4);
+
+            return true;
+        }
+
+        return false;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool IsNg(ref List<byte> m_RxBin)
+    {
+        int i;
+
+        string ng_str = "ng";
+
+        if (m_RxBin.Count >= 4)
+        {
+            for (i = 0; i < 2; i++)
+            {
+                byte ch = (byte)(m_RxBin[i] | 0x20);
+                
+                if (ch != ng_str[i])
+                {
+                    return false;
+                }
+            }
+
+            m_RxBin.RemoveRange(0, 4);
+
+            return true;
+        }
+
+        return false;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool SetSniffOff()
+    {
+        byte tmpByte;
+
+        WriteCmdEvt handler;
+        string text = "sniff off\r\n";
+
+        handler = m_OnWriteCmd;
+        if (handler != null)
+        {
+            tmpByte = (byte)(handler(false, text) ? 1 : 0);
+        }
+        else
+        {
+            tmpByte = (byte)0;
+        }
+
+        return (tmpByte != 0);
+
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool SetSniff()
+    {
+        byte tmpByte;
+
+        WriteCmdEvt handler;
+        string text = "sniff 5\r\n";
+
+        handler = m_OnWriteCmd;
+        if (handler != null)
+        {
+            tmpByte = (byte)(handler(false, text) ? 1 : 0);
+        }
+        else
+        {
+            tmpByte = (byte)0;
+        }
+
+        return (tmpByte != 0);
+
+
+    }
+
+    public event WriteCmdEvt OnWriteCmd
+    {
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        add
+        {
+            m_OnWriteCmd = (WriteCmdEvt)Delegate.Combine(m_OnWriteCmd, value);
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        remove
+        {
+            m_OnWriteCmd = (WriteCmdEvt)Delegate.Remove(m_OnWriteCmd, value);
+        }
+    }
+
+    private WriteCmdEvt m_OnWriteCmd;
+
+            
+    [System.Runtime.CompilerServices.SpecialName]
+    [return: MarshalAs(UnmanagedType.U1)]
+    protected bool raise_OnWriteCmd([MarshalAs(UnmanagedType.U1)] bool value0, string value1)
+    {
+        WriteCmdEvt handler = m_OnWriteCmd;
+        if (handler != null)
+        {
+            return handler(value0, value1);
+        }
+        return false;
+    }
+}

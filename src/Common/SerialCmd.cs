@@ -1,0 +1,198 @@
+using System;
+using System.Collections.Generic;
+using System.IO.Ports;
+using System.Windows.Forms;
+using System.Threading;
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// シリアルポートによる通信。CmdStreamで実際の通信制御を行う
+/// </summary>
+public class SerialCmd : CmdStream, IDisposable
+{
+    public SerialPort m_Port;
+    public Mutex mut;
+
+    public SerialCmd()
+    {
+        SerialPort port = new SerialPort();
+        m_Port = port;
+        port.WriteBufferSize = 256;
+        m_Port.Handshake = Handshake.RequestToSend;
+        m_Port.WriteTimeout = 500;
+        m_Port.ReadTimeout = 0;
+
+        m_Port.DataReceived += new System.IO.Ports.SerialDataReceivedEventHandler(this.OnDataReceived);
+        mut = new Mutex();
+    }
+
+    private void DisposePort()
+    {
+        if (m_Port.IsOpen == true)
+        {
+            Close();
+            ((IDisposable)m_Port).Dispose();
+            m_Port = null;
+        }
+    }
+
+    public ref SerialPort Port
+    {
+        get
+        {
+            return ref m_Port;
+        }
+    }
+
+
+    /// <summary>
+    /// 基底クラスのvirtual関数をオーバーライド
+    /// </summary>
+    public override int Read(byte[] buffer, int offset, int count)
+    {
+        int readLength;
+
+        try
+        {
+            readLength = m_Port.Read(buffer, offset, count);
+        }
+        catch (TimeoutException)
+        {
+            return 0;
+        }
+        catch (Exception e)
+        {
+            MessageBox.Show("SerialCmd::Read Exception! : " + e.Message + "\n" + "センサーとアプリを再起動してください。", "Error!");
+            return 0;
+        }
+        return readLength;
+    }
+
+    public override void Write(string text)
+    {
+        m_Port.Write(text);
+    }
+
+    public override int BytesToRead
+    {
+        get
+        {
+            return m_Port.BytesToRead;
+        }
+    }
+
+    public override int ReadBufferSize
+    {
+        get
+        {
+            return m_Port.ReadBufferSize;
+        }
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    public override bool RxLine(string[] strCmdToken, string strLine) {
+        String strCmd = null;
+        if (strCmdToken != null)
+        {
+            strCmd = strCmdToken.ToString();
+        }
+        System.Diagnostics.Debug.WriteLine("SerialCmd::RxLine() " + "[" + strCmd + "]" + "[" + strLine + "]");
+        return true;
+    }
+
+    public override void RxBin(string[] strCmdToken, List<byte> RxBuf) {
+        int i;
+
+        String strCmd = null;
+        if (strCmdToken != null)
+        {
+            strCmd = strCmdToken.ToString();
+        }
+
+        System.Diagnostics.Debug.Write("SerialCmd::RxBin() " + "[" + strCmd + "]");
+        for (i = 0; i < RxBuf.Count; i++)
+        {
+            if (i % 16 == 0)
+            {
+                System.Diagnostics.Debug.WriteLine("");
+            }
+            System.Diagnostics.Debug.Write(((Byte)RxBuf[i]).ToString("X2") + " ");
+        }
+        System.Diagnostics.Debug.WriteLine("");
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool Open(string strPortName)
+    {
+        bool bRes = true;
+
+        mut.WaitOne();
+
+        m_Port.PortName = strPortName;
+        m_Port.Handshake = Handshake.RequestToSend;
+        m_Port.ReadBufferSize = 40960;
+
+        if (m_Port.IsOpen == true)
+            Close();
+        try
+        {
+            m_Port.Open();
+            m_Port.DtrEnable = true;
+            m_Port.DiscardInBuffer();
+        }
+        catch (Exception)
+        {
+            bRes = false;
+        }
+
+        mut.ReleaseMutex();
+        return bRes;
+    }
+
+    public Boolean IsOpen
+    {
+        [return: MarshalAs(UnmanagedType.U1)]
+        get
+        {
+            return m_Port.IsOpen;
+        }
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool Close()
+    {
+        mut.WaitOne();
+        try
+        {
+            m_Port.DiscardInBuffer();
+            m_Port.DiscardOutBuffer();
+            m_Port.Close();
+        }
+        catch (Exception)
+        {
+            mut.ReleaseMutex();
+            return true;
+        }
+        mut.ReleaseMutex();
+        return false;
+    }
+
+    private void OnDataReceived(System.Object sender, SerialDataReceivedEventArgs e)
+    {
+        DataReceived(sender, e);
+    }
+
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    {
+        if (disposing)
+        {
+            DisposePort();
+        }
+    }
+
+    public void Dispose()
+    {
+        Dispose(true);
+        GC.SuppressFinalize(this);
+    }
+}
