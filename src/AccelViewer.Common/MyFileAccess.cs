@@ -12,6 +12,27 @@ public class MyFileAccess
         m_swSaveCsvFile = null;
     }
 
+	// flg：trueは新規作成してタイトル行（オープン日時）を書込む、falseは追記
+	// 戻り値：オープンできた場合false、できない場合true
+	[return: MarshalAs(UnmanagedType.U1)]
+	public bool open(string strFilePath, [MarshalAs(UnmanagedType.U1)] bool flg)
+	{
+        try
+        {
+            m_swSaveCsvFile = new StreamWriter(strFilePath, !flg);
+        }
+        catch (System.Exception)
+        {
+            return true;
+        }
+        m_strFilePath = strFilePath;
+        if (flg)
+        {
+            m_swSaveCsvFile.WriteLine(System.DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss"));
+        }
+        return false;
+	}
+
 	public void close()
 	{
         if (m_strFilePath != "")

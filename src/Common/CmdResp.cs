@@ -214,6 +214,14 @@ public class CmdResp
 
     private WriteCmdEvt m_OnWriteCmd;
 
+    // [sett]コマンド文字列生成：時刻は曜日(0～6)＋その日のミリ秒8桁
+    protected string GetSettCmd([MarshalAs(UnmanagedType.U1)] bool bAbsolute, ValueType dt)
+    {
+        DateTime dtSett = (DateTime)dt;
+        uint nTime = (uint)dtSett.DayOfWeek * 100000000 + (uint)dtSett.TimeOfDay.TotalMilliseconds;
+        return "sett " + (bAbsolute ? "" : "+") + nTime.ToString("000000000");
+    }
+
             
     [System.Runtime.CompilerServices.SpecialName]
     [return: MarshalAs(UnmanagedType.U1)]

@@ -26,6 +26,17 @@ public partial class GybCmd : CmdResp
 
     protected List<string> m_lstMemList;
 
+    public GybCmd()
+    {
+        m_RxBin = new List<byte>();
+        m_rspBinDat = new dataReceiveGybCmd();
+        m_rspBinDat.init();
+        m_fileAccess = new MyFileAccess();
+        m_CommandRsp = new GybCmd._command_resp();
+        m_rspMemlrDat = new dataReceiveMemlrCmd();
+        m_rspMemlrDat.init();
+    }
+
     protected string GetGybCmd(Boolean bAbsolute, uint nStartTime, int nSampling, int nCount, int nTimes)
     {
         string strAbsolute;

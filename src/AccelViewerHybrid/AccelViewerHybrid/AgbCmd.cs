@@ -20,6 +20,17 @@ namespace AccelViewerHybrid
 		protected int m_flgMemlrNo;
 		protected List<string> m_lstMemList;
 
+		public AgbCmd()
+		{
+			m_RxBin = new List<byte>();
+			m_rspBinDat = new dataReceiveAgbCmd();
+			m_rspBinDat.init();
+			m_fileAccess = new MyFileAccess();
+			m_CommandRsp = new _command_resp();
+			m_rspMemlrDat = new dataReceiveMemlrCmd();
+			m_rspMemlrDat.init();
+		}
+
 		protected string GetAgbCmd([MarshalAs(UnmanagedType.U1)] bool bAbsolute, uint nStartTime, int nSampling, int nCount, int nTimes)
 		{
 			string StartMode;

@@ -36,6 +36,16 @@ public partial class SenbCmd : CmdResp
 	// 2013/07/29
 	// デバイスへのコマンド送信用
 	protected readonly _command_resp	m_CommandRsp;
+	public SenbCmd()
+	{
+		m_RxBin = new List<byte>();
+		m_rspBinDat = new dataReceiveSenbCmd();
+		m_rspBinDat.init();
+		m_fileAccess = new MyFileAccess();
+		m_CommandRsp = new _command_resp();
+		m_rspMemlrDat = new dataReceiveMemlrCmd();
+		m_rspMemlrDat.init();
+	}
 	protected string GetSenbCmd(bool bAbsolute, uint nStartTime, int nSampling, int nCount, int nTimes)
 	{
 		string strTime = (bAbsolute == true) ? ("") : ("+");

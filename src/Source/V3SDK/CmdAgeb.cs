@@ -28,6 +28,16 @@ public class AgebCmd : CmdResp
     protected int m_flgMemlrNo = 0;
 
     protected List<string> m_lstMemList;
+
+    public AgebCmd()
+    {
+        m_RxBin = new List<byte>();
+        m_rspBinDat = new dataReceiveAgebCmd();
+        m_rspBinDat.init();
+        m_fileAccess = new MyFileAccess();
+        m_rspMemlrDat = new dataReceiveMemlrCmd();
+        m_rspMemlrDat.init();
+    }
     //****************************************************************
     /// <summary>
     /// バッテリー電圧の取得
@@ -350,7 +360,7 @@ public class AgebCmd : CmdResp
     /// 
     public int GetRetCmd()
     {
-        CmdResp._command_resp resp_cmd;
+        _command_resp resp_cmd;
 
         int rspResult;
         DateTime dt_evo;
