@@ -14,6 +14,8 @@ public class PtyPair : IDisposable
     readonly FileStream m_fsIn;
     readonly FileStream m_fsOut;
     readonly List<byte> m_lstRx = new List<byte>();
+    public readonly List<string> Received = new List<string>();
+    volatile bool m_flgClosed;
 
     public PtyPair()
     {
@@ -71,6 +73,33 @@ public class PtyPair : IDisposable
         return null;
     }
 
+    // センサーとして答える：受けた一行ごとにfnAnswerが返すバイト列を順に（50ms空けて）送る
+    public void Answer(Func<string, byte[][]> fnAnswer)
+    {
+        Thread th = new Thread(() =>
+        {
+            while (!m_flgClosed)
+            {
+                string strLine = ReadLine(100);
+                if (strLine == null || strLine.Trim() == "")
+                {
+                    continue;
+                }
+                lock (Received)
+                {
+                    Received.Add(strLine.Trim());
+                }
+                foreach (byte[] resp in fnAnswer(strLine.Trim()))
+                {
+                    Send(resp);
+                    Thread.Sleep(50);
+                }
+            }
+        });
+        th.IsBackground = true;
+        th.Start();
+    }
+
     public void Send(byte[] data)
     {
         m_fsOut.Write(data, 0, data.Length);
@@ -84,6 +113,7 @@ public class PtyPair : IDisposable
 
     public void Dispose()
     {
+        m_flgClosed = true;
         if (!m_socat.HasExited)
         {
             m_socat.Kill();
