@@ -12,12 +12,12 @@ using Xunit;
 // メイン画面（Program.Mainが作るまま）：テストがptyの反対側でagebセンサーを演じる
 public class FormMainTests
 {
-    // agebセンサー：計測・トリガ・メモリ読込にはokの後にレコード3件、その他のコマンドにはok
-    static byte[][] Sensor(string strLine)
+    // agebセンサー：計測・トリガ・メモリ読込にはokの後にレコード4件（100バイト：コマンドモードのままでも80バイトを超えるとバイナリで読まれる）、その他のコマンドにはok
+    public static byte[][] Sensor(string strLine)
     {
         List<byte> lstRec = new List<byte>();
         uint nNow = (uint)DateTime.Now.TimeOfDay.TotalMilliseconds;
-        for (short i = 0; i < 3; i++)
+        for (short i = 0; i < 4; i++)
         {
             lstRec.AddRange(CmdTests.Rec("ageb", nNow + (uint)i * 10, i, 1, 2, 3, 4, 5, 6, 7));
         }
@@ -54,7 +54,7 @@ public class FormMainTests
         return form;
     }
 
-    static void Pump(int iMs)
+    public static void Pump(int iMs)
     {
         Stopwatch sw = Stopwatch.StartNew();
         while (sw.ElapsedMilliseconds < iMs)
@@ -64,12 +64,12 @@ public class FormMainTests
         }
     }
 
-    static void Click(Form form, string strButton)
+    public static void Click(Form form, string strButton)
     {
         DialogTests.Field<Button>(form, strButton).PerformClick();
     }
 
-    static string[] Received(PtyPair pty)
+    public static string[] Received(PtyPair pty)
     {
         lock (pty.Received)
         {
@@ -93,7 +93,7 @@ public class FormMainTests
             Assert.Equal("", DialogTests.Field<Label>(form, "label_message").Text);
             Assert.Equal("ageb +000005000 3 10 1000", Received(pty)[0]);
             MyGraphControlAgeb graph = (MyGraphControlAgeb)form.m_arrGraph[0];
-            Assert.Equal(3, graph.arrPointX.Length);
+            Assert.Equal(4, graph.arrPointX.Length);
             Assert.InRange(graph.arrPointX[2].X, 4000, 5000);
             Assert.Equal(3, graph.arrPointX[2].Y);
             Assert.Equal(2, graph.arrPointGX[2].Y);
@@ -104,8 +104,8 @@ public class FormMainTests
             Assert.Equal("stop all", Received(pty).Last());
             Assert.False(form.m_arrPort[0].IsOpen);
             string[] lines = File.ReadAllLines(setting.m_strFolderName + "\\m.csv");
-            Assert.Equal(4, lines.Length);
-            Assert.StartsWith("ageb,,", lines[3]);
+            Assert.Equal(5, lines.Length);
+            Assert.StartsWith("ageb,,", lines[4]);
             form.Close();
         }
     }
@@ -148,7 +148,7 @@ public class FormMainTests
             Click(form, "button_start");
             Pump(400);
             Assert.Equal("txtrg 0012AB +003723000 100 n n n n n", Received(pty)[0]);
-            Assert.Equal(3, ((MyGraphControlAgeb)form.m_arrGraph[0]).arrPointX.Length);
+            Assert.Equal(4, ((MyGraphControlAgeb)form.m_arrGraph[0]).arrPointX.Length);
             Click(form, "button_stop");
             Thread.Sleep(200);
             Assert.Equal(new[] { "stop txtrg", "stop all" }, Received(pty).Skip(1));
