@@ -169,4 +169,21 @@ public class FormMainTests
             Assert.False(form.m_arrPort[0].IsOpen);
         }
     }
+
+    [Fact]
+    public void Settings_OkWritesTheEditedSettings()
+    {
+        FormMain form = Show(DialogTests.Defaults());
+        System.Windows.Forms.Timer timer = MemoryTests.OnDialogs<DlgPortAndBattery>(dlg =>
+        {
+            DialogTests.Field<TextBox>(dlg, "textBox_labelPort3").Text = "edited";
+            DialogTests.Field<Button>(dlg, "button_OK").PerformClick();
+        });
+        Click(form, "button_setting");
+        timer.Stop();
+        settingData read = new settingData();
+        read.readAllSettingData();
+        Assert.Equal("edited", read.m_arrPortBattDat[2].strPortLabel);
+        form.Close();
+    }
 }

@@ -11,7 +11,7 @@ using Xunit;
 public class MemoryTests
 {
     // 開いたメモリダイアログごとに次の手順を行う（MessageBoxを出すボタンは使わず、その結果を設定する）
-    static System.Windows.Forms.Timer OnDialogs(params Action<dlgMemDisp>[] arrStep)
+    public static System.Windows.Forms.Timer OnDialogs<T>(params Action<T>[] arrStep) where T : Form
     {
         int iStep = 0;
         List<Form> lstDone = new List<Form>();
@@ -19,7 +19,7 @@ public class MemoryTests
         timer.Interval = 50;
         timer.Tick += (sender, e) =>
         {
-            dlgMemDisp dlg = Application.OpenForms.OfType<dlgMemDisp>().FirstOrDefault(f => f.Visible && !lstDone.Contains(f));
+            T dlg = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && !lstDone.Contains(f));
             if (dlg != null && iStep < arrStep.Length)
             {
                 lstDone.Add(dlg);
@@ -62,7 +62,7 @@ public class MemoryTests
         {
             pty.Answer(FormMainTests.Sensor);
             FormMain form = Show(strFolder);
-            System.Windows.Forms.Timer timer = OnDialogs(ReadList(pty), dlg =>
+            System.Windows.Forms.Timer timer = OnDialogs<dlgMemDisp>(ReadList(pty), dlg =>
             {
                 strList = DialogTests.Field<TextBox>(dlg, "textBox_memList").Text;
                 Assert.True(DialogTests.Field<Button>(dlg, "button_OK").Enabled);
@@ -92,7 +92,7 @@ public class MemoryTests
         {
             pty.Answer(FormMainTests.Sensor);
             FormMain form = Show(CmdTests.TempFolder());
-            System.Windows.Forms.Timer timer = OnDialogs(ReadList(pty), dlg =>
+            System.Windows.Forms.Timer timer = OnDialogs<dlgMemDisp>(ReadList(pty), dlg =>
             {
                 dlg.m_settingData.m_iInitType = 3;
                 dlg.DialogResult = DialogResult.OK;

@@ -280,7 +280,7 @@ namespace AccelViewer
 			{
 				DlgShutdown dlg = new DlgShutdown();
 				dlg.Show(this);
-				dlg.Refresh();
+				Application.DoEvents();
 				stopAll();
 				dlg.Close();
 			}
