@@ -106,11 +106,6 @@ public class PtyPair : IDisposable
         m_fsOut.Flush();
     }
 
-    public void Send(string strText)
-    {
-        Send(Encoding.ASCII.GetBytes(strText));
-    }
-
     public void Dispose()
     {
         m_flgClosed = true;
