@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -184,11 +185,53 @@ public class CmdTests
     [Fact]
     public void BinaryMode_OkToStopAllAndVoltReply()
     {
-        GybCmd cmd = new GybCmd();
-        cmd.SetStopAllCmd();
-        cmd.RespBin(null, new List<byte>(Encoding.ASCII.GetBytes("volt:3.705\r\nok\r\n")));
-        Assert.Equal(3.705f, cmd.getBattDat());
-        Assert.Equal(0, cmd.GetRetCmd());
+        // 小数点がカンマの地域でも電圧は"."で読む
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            GybCmd cmd = new GybCmd();
+            cmd.SetStopAllCmd();
+            cmd.RespBin(null, new List<byte>(Encoding.ASCII.GetBytes("volt:3.705\r\nok\r\n")));
+            Assert.Equal(3.705f, cmd.getBattDat());
+            Assert.Equal(0, cmd.GetRetCmd());
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
+    }
+
+    static List<byte> OkThen(byte[] arrRec)
+    {
+        List<byte> lst = new List<byte>(Encoding.ASCII.GetBytes("ok\r\n"));
+        lst.AddRange(arrRec);
+        return lst;
+    }
+
+    // okの後に同じ受信でレコードが続いても、okとレコードを読む
+    [Fact]
+    public void BinaryMode_OkFollowedByRecordInOneRead()
+    {
+        AgebCmd ageb = new AgebCmd();
+        ageb.SetStopAllCmd();
+        ageb.RespBin(null, OkThen(Rec("ageb", TIME, 1, 2, 3, 4, 5, 6, 7, 8)));
+        Assert.Equal(0, ageb.GetRetCmd());
+        AccelViewerHybrid.AgbCmd agb = new AccelViewerHybrid.AgbCmd();
+        agb.SetStopAllCmd();
+        agb.RespBin(null, OkThen(Rec("agb", TIME, 1, 2, 3, 4, 5, 6)));
+        Assert.Equal(0, agb.GetRetCmd());
+        GybCmd gyb = new GybCmd();
+        gyb.SetStopAllCmd();
+        gyb.RespBin(null, OkThen(Rec("gyb", TIME, 1, 2, 3)));
+        Assert.Equal(0, gyb.GetRetCmd());
+        SenbCmd senb = new SenbCmd();
+        senb.SetStopAllCmd();
+        senb.RespBin(null, OkThen(Rec("senb", TIME, 4, 5, 6)));
+        Assert.Equal(0, senb.GetRetCmd());
+        dataReceiveSenbCmd data = null;
+        senb.getRspBinDat(ref data);
+        Assert.Equal(new[] { 6 }, data.Z);
     }
 
     [Fact]

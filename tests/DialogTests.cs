@@ -43,6 +43,40 @@ public class DialogTests
         Assert.Equal("/tmp/out", setting.m_strFolderName);
     }
 
+    // 起動時刻の欄を空にしてOK：範囲外のメッセージを出し、閉じずに待つ
+    [Fact]
+    public void DlgPortAndBattery_EmptyHourShowsMessageAndStaysOpen()
+    {
+        settingData setting = Defaults();
+        DlgPortAndBattery dlg = new DlgPortAndBattery();
+        dlg.setData(ref setting);
+        dlg.Show();
+        Field<MaskedTextBox>(dlg, "maskedTextBox_trgTimeHH").Text = "";
+        string strShown = null;
+        Timer timer = new Timer();
+        timer.Interval = 200;
+        timer.Tick += (sender, e) =>
+        {
+            foreach (Form form in Application.OpenForms)
+            {
+                if (form != dlg && form.Text == "トリガ起動入力値チェック")
+                {
+                    strShown = form.Text;
+                    form.Close();
+                    return;
+                }
+            }
+        };
+        timer.Start();
+        Field<Button>(dlg, "button_OK").PerformClick();
+        timer.Stop();
+        Assert.Equal("トリガ起動入力値チェック", strShown);
+        Assert.NotEqual(DialogResult.OK, dlg.DialogResult);
+        Assert.Equal(Cursors.Default, dlg.Cursor);
+        Assert.Equal(23, setting.m_iTrgTimeHH);
+        dlg.Close();
+    }
+
     [Fact]
     public void DlgMemDisp_ShowsEntriesAndReadButtonAsksForList()
     {

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using AccelViewer;
 using Xunit;
 
@@ -68,5 +69,21 @@ public class GraphTests
         Assert.Equal(12, graph.arrPointY[1].Y);
         Assert.Equal(0, graph.arrPointX[0].X);
         Assert.Equal(1, graph.arrPointX[0].Y);
+    }
+
+    // 線の太さはペンに入り、色を変えても残る
+    [Fact]
+    public void SetThickness_WidensPensAlsoAfterSetColor()
+    {
+        MyGraphControl graph = new MyGraphControl();
+        graph.SetThickness(3);
+        Assert.Equal(3, graph.m_PenX.Width);
+        graph.SetColor(Color.Black, Color.Black, Color.Black);
+        Assert.Equal(3, graph.m_PenZ.Width);
+        MyGraphControlAgb graphAgb = new MyGraphControlAgb();
+        graphAgb.SetThickness(2);
+        Assert.Equal(2, graphAgb.m_PenGZ.Width);
+        graphAgb.SetColor(Color.Black, Color.Black, Color.Black, Color.Black, Color.Black, Color.Black);
+        Assert.Equal(2, graphAgb.m_PenX.Width);
     }
 }

@@ -13,6 +13,9 @@ public class SerialLinkTests
             SensorStream stream = new SensorStream();
             Assert.True(stream.Open(pty.Port));
             Assert.True(stream.IsOpen);
+            // 開いているポートをもう一度開く：閉じてから開き直す
+            Assert.True(stream.Open(pty.Port));
+            Assert.True(stream.IsOpen);
             GybCmd cmd = new GybCmd();
             stream.SetCmdResp(cmd);
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -313,7 +314,7 @@ namespace AccelViewer
 				{
 					m_arrCmd[i].GetBatt(true);
 					fVolt = ((dynamic)m_arrCmd[i]).getBattDat();
-					float[] arrLevel = { Convert.ToSingle(m_settingData.m_strBatteryHigh), Convert.ToSingle(m_settingData.m_strBatteryMid), Convert.ToSingle(m_settingData.m_strBatteryLow) };
+					float[] arrLevel = { Convert.ToSingle(m_settingData.m_strBatteryHigh, CultureInfo.InvariantCulture), Convert.ToSingle(m_settingData.m_strBatteryMid, CultureInfo.InvariantCulture), Convert.ToSingle(m_settingData.m_strBatteryLow, CultureInfo.InvariantCulture) };
 					for (iLevel = 0; iLevel < 3 && fVolt < arrLevel[iLevel]; iLevel++)
 					{
 					}

@@ -89,7 +89,7 @@ public class CmdResp
 
             m_RxBin.RemoveRange(0, 12);
 
-            fVolt = Convert.ToSingle(ascii.GetString(volt));
+            fVolt = Convert.ToSingle(ascii.GetString(volt), System.Globalization.CultureInfo.InvariantCulture);
 
             return true;
         }

@@ -128,12 +128,12 @@ public class SerialCmd : CmdStream, IDisposable
 
         mut.WaitOne();
 
+        if (m_Port.IsOpen == true)
+            Close();
         m_Port.PortName = strPortName;
         m_Port.Handshake = Handshake.RequestToSend;
         m_Port.ReadBufferSize = 40960;
 
-        if (m_Port.IsOpen == true)
-            Close();
         try
         {
             m_Port.Open();

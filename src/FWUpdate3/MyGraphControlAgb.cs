@@ -582,6 +582,12 @@ namespace AccelViewer
 		public void SetThickness(int iThickness)
 		{
 			m_iThickness = iThickness  ;
+			m_PenX.Width = m_iThickness;
+			m_PenY.Width = m_iThickness;
+			m_PenZ.Width = m_iThickness;
+			m_PenGX.Width = m_iThickness;
+			m_PenGY.Width = m_iThickness;
+			m_PenGZ.Width = m_iThickness;
 		}
 
 		/// <summary>
@@ -645,12 +651,12 @@ namespace AccelViewer
 		/// <param name="z">Ｚの線の色</param>
 		public void SetColor(Color x,Color y,Color z,Color gx,Color gy,Color gz)
 		{
-			m_PenX = new Pen(x);
-			m_PenY = new Pen(y);
-			m_PenZ = new Pen(z);
-			m_PenGX = new Pen(gx);
-			m_PenGY = new Pen(gy);
-			m_PenGZ = new Pen(gz);
+			m_PenX = new Pen(x, m_iThickness);
+			m_PenY = new Pen(y, m_iThickness);
+			m_PenZ = new Pen(z, m_iThickness);
+			m_PenGX = new Pen(gx, m_iThickness);
+			m_PenGY = new Pen(gy, m_iThickness);
+			m_PenGZ = new Pen(gz, m_iThickness);
 		}
 	}
 }

@@ -301,19 +301,6 @@ public partial class GybCmd : CmdResp
             {
                 System.Diagnostics.Debug.WriteLine("GybCmd::RespBin() volt " + m_fVolt.ToString());
             }
-            else if (m_RxBin.Count >= 14)
-            {
-                if (m_RxBin[0] == (byte)'g' && m_RxBin[1] == (byte)'y' && m_RxBin[2] == (byte)'b' && m_RxBin[13] == (byte)0xc1)
-                {
-                    OnOneRecord(m_RxBin);
-
-                    m_RxBin.RemoveRange(0, 14);
-                }
-                else
-                {
-                    m_bSnoop = true;
-                }
-            }
             else
             {
                 ret = IsOk(ref m_RxBin);
@@ -329,6 +316,19 @@ public partial class GybCmd : CmdResp
                     {
                         m_CommandRsp.iResult = 1;
                         System.Diagnostics.Debug.WriteLine("GybCmd::RespBin() NG found");
+                    }
+                    else if (m_RxBin.Count >= 14)
+                    {
+                        if (m_RxBin[0] == (byte)'g' && m_RxBin[1] == (byte)'y' && m_RxBin[2] == (byte)'b' && m_RxBin[13] == (byte)0xc1)
+                        {
+                            OnOneRecord(m_RxBin);
+
+                            m_RxBin.RemoveRange(0, 14);
+                        }
+                        else
+                        {
+                            m_bSnoop = true;
+                        }
                     }
                     else
                     {

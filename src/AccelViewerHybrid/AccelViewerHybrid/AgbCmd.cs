@@ -309,6 +309,16 @@ namespace AccelViewerHybrid
 					fVolt = m_fVolt;
 					System.Diagnostics.Debug.WriteLine("AgbCmd::RespBin() volt "+fVolt);
 				}
+				else if (IsOk(ref m_RxBin))
+				{
+					m_CommandRsp.iResult = 0;
+					System.Diagnostics.Debug.WriteLine("AgbCmd::RespBin() OK found");
+				}
+				else if (IsNg(ref m_RxBin))
+				{
+					m_CommandRsp.iResult = 1;
+					System.Diagnostics.Debug.WriteLine("AgbCmd::RespBin() NG found");
+				}
 				else if (m_RxBin.Count >= 20)
 				{
 					if ((m_RxBin[0] == 'a') && (m_RxBin[1] == 'g') && (m_RxBin[2] == 'b') && (m_RxBin[19] == 0xc1))
@@ -320,16 +330,6 @@ namespace AccelViewerHybrid
 					{
 						m_bSnoop = true;
 					}
-				}
-				else if (IsOk(ref m_RxBin))
-				{
-					m_CommandRsp.iResult = 0;
-					System.Diagnostics.Debug.WriteLine("AgbCmd::RespBin() OK found");
-				}
-				else if (IsNg(ref m_RxBin))
-				{
-					m_CommandRsp.iResult = 1;
-					System.Diagnostics.Debug.WriteLine("AgbCmd::RespBin() NG found");
 				}
 				else
 				{

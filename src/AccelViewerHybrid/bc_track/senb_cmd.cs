@@ -324,6 +324,16 @@ public partial class SenbCmd : CmdResp
 			{
 				Debug.WriteLine( "SenbCmd::RespBin() volt " + m_fVolt.ToString() );
 			}
+			else if( IsOk( ref m_RxBin ) == true )
+			{
+				m_CommandRsp.iResult = 0;
+				Debug.WriteLine( "SenbCmd::RespBin() OK found" );
+			}
+			else if( IsNg( ref m_RxBin ) == true )
+			{
+				m_CommandRsp.iResult = 1;
+				Debug.WriteLine( "SenbCmd::RespBin() NG found" );
+			}
 			else if( m_RxBin.Count >= 15 )
 			{
 				if(( m_RxBin[ 0 ] == (byte)('s') ) && ( m_RxBin[ 1 ] == (byte)('e') ) &&
@@ -337,16 +347,6 @@ public partial class SenbCmd : CmdResp
 				{
 					m_bSnoop = true;	//Snoopモードに移行
 				}
-			}
-			else if( IsOk( ref m_RxBin ) == true )
-			{
-				m_CommandRsp.iResult = 0;
-				Debug.WriteLine( "SenbCmd::RespBin() OK found" );
-			}
-			else if( IsNg( ref m_RxBin ) == true )
-			{
-				m_CommandRsp.iResult = 1;
-				Debug.WriteLine( "SenbCmd::RespBin() NG found" );
 			}
 			else
 			{

@@ -313,11 +313,11 @@ namespace AccelViewer
 			//----------------------
 			//起動時刻範囲チェック
 			//----------------------
-			if (System.Convert.ToInt16(maskedTextBox_trgTimeHH.Text) <= 23) 
+			if (maskedTextBox_trgTimeHH.Text.Trim() != "" && System.Convert.ToInt16(maskedTextBox_trgTimeHH.Text) <= 23) 
 			{
-				if (System.Convert.ToInt16(maskedTextBox_trgTimeMM.Text) <= 59) 
+				if (maskedTextBox_trgTimeMM.Text.Trim() != "" && System.Convert.ToInt16(maskedTextBox_trgTimeMM.Text) <= 59) 
 				{
-					if (System.Convert.ToInt16(maskedTextBox_trgTimeSS.Text) <= 59) 
+					if (maskedTextBox_trgTimeSS.Text.Trim() != "" && System.Convert.ToInt16(maskedTextBox_trgTimeSS.Text) <= 59) 
 					{
 						//-------------------------
 						//加速度トリガ値チェック

@@ -457,8 +457,22 @@ public class AgebCmd : CmdResp
                 continue;
             }
 
+            // OKの文字列を見つける
+            if (this.IsOk(ref m_RxBin) == true)
+            {
+                m_CommandRsp.iResult = 0;
+                Debug.WriteLine("AgebCmd::RespBin() OK found");
+            }
+
+            // NGの文字列を見つける
+            else if (this.IsNg(ref m_RxBin) == true)
+            {
+                m_CommandRsp.iResult = 1;
+                Debug.WriteLine("AgebCmd::RespBin() NG found");
+            }
+
             // agebレスポンス
-            if (m_RxBin.Count >= NUM_PER_SAMPLE)
+            else if (m_RxBin.Count >= NUM_PER_SAMPLE)
             {
                 if (m_RxBin[0] == 'a' && m_RxBin[1] == 'g' && m_RxBin[2] == 'e' && m_RxBin[3] == 'b' &&
                     m_RxBin[IDX_SNOOP] == 0xC1)
@@ -474,20 +488,6 @@ public class AgebCmd : CmdResp
                 {
                     m_bSnoop = true;
                 }
-            }
-
-            // OKの文字列を見つける
-            else if (this.IsOk(ref m_RxBin) == true)
-            {
-                m_CommandRsp.iResult = 0;
-                Debug.WriteLine("AgebCmd::RespBin() OK found");
-            }
-
-            // NGの文字列を見つける
-            else if (this.IsNg(ref m_RxBin) == true)
-            {
-                m_CommandRsp.iResult = 1;
-                Debug.WriteLine("AgebCmd::RespBin() NG found");
             }
 
             else

@@ -377,6 +377,9 @@ namespace AccelViewer
 		public void SetThickness(int iThickness)
 		{
 			m_iThickness=iThickness;
+			m_PenX.Width=m_iThickness;
+			m_PenY.Width=m_iThickness;
+			m_PenZ.Width=m_iThickness;
 		}
 
 
@@ -435,9 +438,9 @@ namespace AccelViewer
 		/// <param name="z"></param>
 		public void SetColor(Color x, Color y, Color z)
 		{
-			m_PenX = new Pen(x);
-			m_PenY = new Pen(y);
-			m_PenZ = new Pen(z);
+			m_PenX = new Pen(x, m_iThickness);
+			m_PenY = new Pen(y, m_iThickness);
+			m_PenZ = new Pen(z, m_iThickness);
 		}
 
         protected override void Dispose([MarshalAs(UnmanagedType.U1)]bool disposing)
