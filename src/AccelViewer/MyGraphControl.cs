@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using System.Runtime.InteropServices;
 using System.Threading;
 
 namespace AccelViewer
@@ -363,7 +362,6 @@ namespace AccelViewer
         }
 
 
-        [return: MarshalAs(UnmanagedType.U1)]
         public bool SetMaxMG(int nMaxMG)
         {
             m_nYMax = nMaxMG;
@@ -390,9 +388,9 @@ namespace AccelViewer
 		/// <param name="chkY"></param>
 		/// <param name="chkZ"></param>
 		public void SetDspLine(
-															[MarshalAs(UnmanagedType.U1)] bool chkX, 
-															[MarshalAs(UnmanagedType.U1)] bool chkY, 
-															[MarshalAs(UnmanagedType.U1)] bool chkZ)
+															bool chkX, 
+															bool chkY, 
+															bool chkZ)
 		{
 			m_checkDspX = chkX;
 			m_checkDspY = chkY;
@@ -407,9 +405,9 @@ namespace AccelViewer
 		/// <param name="chkY"></param>
 		/// <param name="chkZ"></param>
 		public void SetDspLineGyro(
-															[MarshalAs(UnmanagedType.U1)] bool chkX, 
-															[MarshalAs(UnmanagedType.U1)] bool chkY, 
-															[MarshalAs(UnmanagedType.U1)] bool chkZ)
+															bool chkX, 
+															bool chkY, 
+															bool chkZ)
 		{
 			m_checkDspGyroX = chkX;
 			m_checkDspGyroY = chkY;
@@ -443,7 +441,7 @@ namespace AccelViewer
 			m_PenZ = new Pen(z, m_iThickness);
 		}
 
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)]bool disposing)
+        protected override void Dispose(bool disposing)
         {
             if (disposing)
             {

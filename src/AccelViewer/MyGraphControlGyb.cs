@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Diagnostics;
-using System.Runtime.InteropServices;
 using System.Threading;    // Mutexを使用するのに必要
 
 namespace AccelViewer
@@ -320,7 +319,6 @@ namespace AccelViewer
             m_strLabel = strLabel;
         }
 
-        [return: MarshalAs(UnmanagedType.U1)]
         public bool SetMaxDps(int nMaxDps)
         {
             m_nYMax = nMaxDps;
@@ -328,8 +326,8 @@ namespace AccelViewer
             return true;
         }
 
-        public void SetDspLine([MarshalAsAttribute(UnmanagedType.U1)] bool chkGyr, [MarshalAsAttribute(UnmanagedType.U1)] bool chkGX,
-                                        [MarshalAsAttribute(UnmanagedType.U1)] bool chkGY, [MarshalAsAttribute(UnmanagedType.U1)] bool chkGZ)
+        public void SetDspLine(bool chkGyr, bool chkGX,
+                                        bool chkGY, bool chkGZ)
         {
             m_checkDspGyro = chkGyr;
             m_checkDspGyroX = chkGX;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using System.Runtime.InteropServices;
 
 public class CmdResp
 {
@@ -9,7 +8,6 @@ public class CmdResp
     {
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
     virtual public bool RespLine(string[] strCmdToken, string strLine)
     {
         return true;
@@ -18,7 +16,6 @@ public class CmdResp
     {
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public bool IsStr(ref List<byte> m_RxBin, string str)
     {
         int i;
@@ -41,28 +38,20 @@ public class CmdResp
         return false;
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
-    public bool GetBatt([MarshalAs(UnmanagedType.U1)] bool bCmdTrace)
+    public bool GetBatt(bool bCmdTrace)
     {
-        byte tmpByte;
-
         WriteCmdEvt handler;
         string text = "batt";
 
         handler = m_OnWriteCmd;
         if (handler != null)
         {
-            tmpByte = (byte)(handler(bCmdTrace, text) ? 1 : 0);
-        }
-        else
-        {
-            tmpByte = (byte)(0);
+            return handler(bCmdTrace, text);
         }
 
-        return (tmpByte != 0);
+        return false;
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public bool IsBatt(ref List<byte> m_RxBin, ref float fVolt)
     {
         if (m_RxBin.Count >= 12) {
@@ -98,7 +87,6 @@ public class CmdResp
 
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public bool IsOk(ref List<byte> m_RxBin)
     {
         int i;
@@ -126,7 +114,6 @@ public class CmdResp
         return false;
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public bool IsNg(ref List<byte> m_RxBin)
     {
         int i;
@@ -153,47 +140,33 @@ public class CmdResp
         return false;
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public bool SetSniffOff()
     {
-        byte tmpByte;
-
         WriteCmdEvt handler;
         string text = "sniff off\r\n";
 
         handler = m_OnWriteCmd;
         if (handler != null)
         {
-            tmpByte = (byte)(handler(false, text) ? 1 : 0);
-        }
-        else
-        {
-            tmpByte = (byte)0;
+            return handler(false, text);
         }
 
-        return (tmpByte != 0);
+        return false;
 
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public bool SetSniff()
     {
-        byte tmpByte;
-
         WriteCmdEvt handler;
         string text = "sniff 5\r\n";
 
         handler = m_OnWriteCmd;
         if (handler != null)
         {
-            tmpByte = (byte)(handler(false, text) ? 1 : 0);
-        }
-        else
-        {
-            tmpByte = (byte)0;
+            return handler(false, text);
         }
 
-        return (tmpByte != 0);
+        return false;
 
 
     }
@@ -215,7 +188,7 @@ public class CmdResp
     private WriteCmdEvt m_OnWriteCmd;
 
     // [sett]コマンド文字列生成：時刻は曜日(0～6)＋その日のミリ秒8桁
-    protected string GetSettCmd([MarshalAs(UnmanagedType.U1)] bool bAbsolute, ValueType dt)
+    protected string GetSettCmd(bool bAbsolute, ValueType dt)
     {
         DateTime dtSett = (DateTime)dt;
         uint nTime = (uint)dtSett.DayOfWeek * 100000000 + (uint)dtSett.TimeOfDay.TotalMilliseconds;
@@ -223,14 +196,12 @@ public class CmdResp
     }
 
             
-    [System.Runtime.CompilerServices.SpecialName]
-    [return: MarshalAs(UnmanagedType.U1)]
-    protected bool raise_OnWriteCmd([MarshalAs(UnmanagedType.U1)] bool value0, string value1)
+    protected bool raise_OnWriteCmd(bool bRespBin, string text)
     {
         WriteCmdEvt handler = m_OnWriteCmd;
         if (handler != null)
         {
-            return handler(value0, value1);
+            return handler(bRespBin, text);
         }
         return false;
     }

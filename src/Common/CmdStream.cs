@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using System.Runtime.InteropServices;
 
 public class CmdStream
 {
@@ -72,8 +71,7 @@ public class CmdStream
         }
      }
 
-    [return: MarshalAs(UnmanagedType.U1)]
-    public bool WriteCmd([MarshalAs(UnmanagedType.U1)] bool bRespBin, string text)
+    public bool WriteCmd(bool bRespBin, string text)
     {
         if (bRespBin)
         {
@@ -96,7 +94,7 @@ public class CmdStream
         return true;
     }
 
-    public void SetCmdMode([MarshalAs(UnmanagedType.U1)] bool bCmdMode)
+    public void SetCmdMode(bool bCmdMode)
     {
         m_bCmdMode = bCmdMode;
     }

@@ -1,5 +1,4 @@
 using System.IO;
-using System.Runtime.InteropServices;
 
 public class MyFileAccess
 {
@@ -14,8 +13,7 @@ public class MyFileAccess
 
 	// flg：trueは新規作成してタイトル行（オープン日時）を書込む、falseは追記
 	// 戻り値：オープンできた場合false、できない場合true
-	[return: MarshalAs(UnmanagedType.U1)]
-	public bool open(string strFilePath, [MarshalAs(UnmanagedType.U1)] bool flg)
+	public bool open(string strFilePath, bool flg)
 	{
         try
         {
@@ -55,7 +53,6 @@ public class MyFileAccess
         }
 	}
 
-	[return: MarshalAs(UnmanagedType.U1)]
 	public bool IsOpen()
 	{
         return (m_swSaveCsvFile != null);

@@ -2,7 +2,6 @@
 #define DEBUG
 
 using System.Collections.Generic;
-using System.Runtime.InteropServices;
 
 public class SensorStream : SerialCmd
 {
@@ -13,7 +12,6 @@ public class SensorStream : SerialCmd
 
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public override bool RxLine(string[] strCmdToken, string strLine)
     {
         CmdResp handler = m_CmdResp;

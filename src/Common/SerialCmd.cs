@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO.Ports;
 using System.Windows.Forms;
 using System.Threading;
-using System.Runtime.InteropServices;
 
 /// <summary>
 /// シリアルポートによる通信。CmdStreamで実際の通信制御を行う
@@ -89,7 +88,6 @@ public class SerialCmd : CmdStream, IDisposable
         }
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public override bool RxLine(string[] strCmdToken, string strLine) {
         String strCmd = null;
         if (strCmdToken != null)
@@ -121,7 +119,6 @@ public class SerialCmd : CmdStream, IDisposable
         System.Diagnostics.Debug.WriteLine("");
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public bool Open(string strPortName)
     {
         bool bRes = true;
@@ -151,14 +148,12 @@ public class SerialCmd : CmdStream, IDisposable
 
     public Boolean IsOpen
     {
-        [return: MarshalAs(UnmanagedType.U1)]
         get
         {
             return m_Port.IsOpen;
         }
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public bool Close()
     {
         mut.WaitOne();
@@ -182,7 +177,7 @@ public class SerialCmd : CmdStream, IDisposable
         DataReceived(sender, e);
     }
 
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    protected virtual void Dispose(bool disposing)
     {
         if (disposing)
         {
