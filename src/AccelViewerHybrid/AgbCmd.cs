@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using System.Runtime.InteropServices;
 
 namespace AccelViewerHybrid
 {
@@ -31,18 +30,10 @@ namespace AccelViewerHybrid
 			m_rspMemlrDat.init();
 		}
 
-		protected string GetAgbCmd([MarshalAs(UnmanagedType.U1)] bool bAbsolute, uint nStartTime, int nSampling, int nCount, int nTimes)
+		protected string GetAgbCmd(bool bAbsolute, uint nStartTime, int nSampling, int nCount, int nTimes)
 		{
 			string StartMode;
-			uint uiStartTime;
-			int uiSampling;
-			int iCount;
-			int iTimes;
 
-			iTimes = nTimes;
-			iCount = nCount;
-			uiSampling = nSampling;
-			uiStartTime = nStartTime;
 			if (bAbsolute)
 			{
 				StartMode = "";
@@ -51,9 +42,9 @@ namespace AccelViewerHybrid
 			{
 				StartMode = "+";
 			}
-			return "agb " + StartMode + uiStartTime.ToString("000000000") + " " + uiSampling.ToString() + " " + iCount.ToString() + " " + iTimes.ToString();
+			return "agb " + StartMode + nStartTime.ToString("000000000") + " " + nSampling.ToString() + " " + nCount.ToString() + " " + nTimes.ToString();
 		}
-		protected string GetTrgCmd(string BDadd,[MarshalAs(UnmanagedType.U1)] bool bAbsolute, string nStartTime, string nTrgX, string nTrgY, string nTrgZ, string nTrgGX, string nTrgGY, string nTrgGZ)
+		protected string GetTrgCmd(string BDadd,bool bAbsolute, string nStartTime, string nTrgX, string nTrgY, string nTrgZ, string nTrgGX, string nTrgGY, string nTrgGZ)
 		{
 			string StartMode, delim;
 
@@ -70,11 +61,9 @@ namespace AccelViewerHybrid
 		}
 		protected string GetGsensorCmd(int iNo)
 		{
-			int iGsensor;
-			iGsensor = iNo;
-			return "gsensor " + iGsensor.ToString();
+			return "gsensor " + iNo.ToString();
 		}
-		protected string GetSniffCmd([MarshalAs(UnmanagedType.U1)] bool bAbsolute, [MarshalAs(UnmanagedType.U1)]  bool flgOff)
+		protected string GetSniffCmd(bool bAbsolute, bool flgOff)
 		{
 			if (flgOff)
 			{
@@ -86,32 +75,22 @@ namespace AccelViewerHybrid
 			}
 
 		}
-		protected string GetMemCmd([MarshalAs(UnmanagedType.U1)] bool bAbsolute, int iMode)
+		protected string GetMemCmd(bool bAbsolute, int iMode)
 		{
-			string strSpc;
-			int iTtpMode;
-
-			iTtpMode = iMode;
-			strSpc = " ";
-			return "mem" + strSpc + iTtpMode.ToString();
+			return "mem" + " " + iMode.ToString();
 		}
-		protected string GetMemlrCmd([MarshalAs(UnmanagedType.U1)] bool bAbsolute)
+		protected string GetMemlrCmd(bool bAbsolute)
 		{
 			return "memlr";
 		}
-		protected string GetMemrCmd([MarshalAs(UnmanagedType.U1)] bool bAbsolute, int iLst)
+		protected string GetMemrCmd(bool bAbsolute, int iLst)
 		{
-			string strSpc;
-			int iByte;
-			iByte = iLst;
-			strSpc = " ";
-			return "memr" + strSpc + iByte.ToString();
+			return "memr" + " " + iLst.ToString();
 		}
-		protected string GetMemersCmd([MarshalAs(UnmanagedType.U1)] bool bAbsolute)
+		protected string GetMemersCmd(bool bAbsolute)
 		{
 			return "memers";
 		}
-		[return: MarshalAs(UnmanagedType.U1)]
 		public override bool RespLine(string[] strCmdToken, string strLine)
 		{
 			if (null!=strCmdToken && 0 != strCmdToken.Length)
@@ -240,7 +219,7 @@ namespace AccelViewerHybrid
 					{
 						if (m_flgMemlrNo != 0)
 						{
-							OnMemlrRecord(m_flgMemlrNo, @strLine);
+							OnMemlrRecord(m_flgMemlrNo, strLine);
 						}
 					}
 				}
@@ -305,9 +284,7 @@ namespace AccelViewerHybrid
 				}
 				if (IsBatt(ref m_RxBin, ref m_fVolt))
 				{
-					float fVolt;
-					fVolt = m_fVolt;
-					System.Diagnostics.Debug.WriteLine("AgbCmd::RespBin() volt "+fVolt);
+					System.Diagnostics.Debug.WriteLine("AgbCmd::RespBin() volt "+m_fVolt);
 				}
 				else if (IsOk(ref m_RxBin))
 				{
@@ -341,20 +318,16 @@ namespace AccelViewerHybrid
 		public void OnOneRecord(List<byte> RxBin)
 		{
 			short dx, dy, dz, gdx, gdy, gdz;
-			uint hh0MM0SS0, hh0MM0SS, hh0YYMMSS, hhMMSS;
 			string delim;
 			uint uiTime;
 			uint uiSec;
 			uint uiSec2;
 			uint uiMin;
-			uint uiAmari1;
-			uint uiAmari3;
+			uint uiMsec;
+			uint uiHour;
 			Union1 uni1 = new Union1();
 
-			hh0MM0SS0 = RxBin[3] * 256u;
-			hh0MM0SS = (RxBin[4] + hh0MM0SS0) * 256u;
-			hh0YYMMSS = (RxBin[5] + hh0MM0SS) * 256u;
-			hhMMSS = (RxBin[6] + hh0YYMMSS);
+			uiTime = ((RxBin[3] * 256u + RxBin[4]) * 256u + RxBin[5]) * 256u + RxBin[6];
 			uni1.b1 = RxBin[7];
 			uni1.b0 = RxBin[8];
 			gdx = uni1.a;
@@ -374,28 +347,27 @@ namespace AccelViewerHybrid
 			uni1.b0 = RxBin[18];
 			dz = uni1.a;
 
-			m_rspBinDat.addData(hhMMSS,gdx,gdy,gdz,dx,dy,dz);
+			m_rspBinDat.addData(uiTime,gdx,gdy,gdz,dx,dy,dz);
 
 			if (m_flgWrite)
 			{
 				if (m_flgWriteTimeFormat)
 				{
-					uiTime = hhMMSS;
 					uiSec = uiTime / 1000;
-					uiAmari1 = uiTime - uiSec * 1000;
+					uiMsec = uiTime - uiSec * 1000;
 					uiSec2 = uiSec % 60;
 					uiMin = uiTime / (1000 * 60) % 60;
-					uiAmari3 = uiTime / (1000 * 60 * 60);
+					uiHour = uiTime / (1000 * 60 * 60);
 					delim = ",";
 					string strTmpBuf;
-					strTmpBuf = ("agb" + "," + delim + uiAmari3.ToString("00") + uiMin.ToString("00") + uiSec2.ToString("00") + uiAmari1.ToString("000") + delim + gdx + delim + gdy + delim + gdz + delim + dx + delim + dy + delim + dz);
+					strTmpBuf = ("agb" + "," + delim + uiHour.ToString("00") + uiMin.ToString("00") + uiSec2.ToString("00") + uiMsec.ToString("000") + delim + gdx + delim + gdy + delim + gdz + delim + dx + delim + dy + delim + dz);
 					m_fileAccess.write(ref strTmpBuf);
 				}
 				else
 				{
 					delim = ",";
 					string strTmpBuf;
-					strTmpBuf = ("agb" + "," + delim + hhMMSS + delim + gdx + delim + gdy + delim + gdz + delim + dx + delim + dy + delim + dz);
+					strTmpBuf = ("agb" + "," + delim + uiTime + delim + gdx + delim + gdy + delim + gdz + delim + dx + delim + dy + delim + dz);
 					m_fileAccess.write(ref strTmpBuf);
 				}
 			}
@@ -433,23 +405,19 @@ namespace AccelViewerHybrid
 			}
 			m_flgMemlrNo = 0;
 		}
-		public void SetAgbCmd([MarshalAs(UnmanagedType.U1)] bool bAbsolute, uint nStartTime, int nSampling, int nCount, int nTimes)
+		public void SetAgbCmd(bool bAbsolute, uint nStartTime, int nSampling, int nCount, int nTimes)
 		{
-			DateTime dtNow;
-			dtNow = DateTime.Now;
-			m_CommandRsp.dtSendDt = dtNow;
+			m_CommandRsp.dtSendDt = DateTime.Now;
 			m_CommandRsp.iResult = -1;
 			m_strCmd =	GetAgbCmd(bAbsolute, nStartTime, nSampling, nCount, nTimes);
 		}
-		public void SendAgbCmd([MarshalAs(UnmanagedType.U1)] bool bAbsolute, uint nStartTime, int nSampling, int nCount, int nTimes)
+		public void SendAgbCmd(bool bAbsolute, uint nStartTime, int nSampling, int nCount, int nTimes)
 		{
 			raise_OnWriteCmd(false, GetAgbCmd(bAbsolute, nStartTime, nSampling, nCount, nTimes));
 		}
 		public void SetStopAllCmd()
 		{
-			DateTime dtNow;
-			dtNow = DateTime.Now;
-			m_CommandRsp.dtSendDt = dtNow;
+			m_CommandRsp.dtSendDt = DateTime.Now;
 			m_CommandRsp.iResult = -1;
 			m_strCmd = "stop all";
 		}
@@ -457,45 +425,33 @@ namespace AccelViewerHybrid
 		{
 			raise_OnWriteCmd(true, "stop all");
 		}
-		[return: MarshalAs(UnmanagedType.U1)]
 		public bool StopTxtrg()
 		{
 			return raise_OnWriteCmd(true, "stop txtrg");
 		}
-		public void SetTrgCmd(string strBDadd, [MarshalAs(UnmanagedType.U1)] bool bAbsolute, string nStartTime, string nTrgX, string nTrgY, string nTrgZ, string nTrgGX, string nTrgGY, string nTrgGZ)
+		public void SetTrgCmd(string strBDadd, bool bAbsolute, string nStartTime, string nTrgX, string nTrgY, string nTrgZ, string nTrgGX, string nTrgGY, string nTrgGZ)
 		{
-			DateTime dtNow;
-			dtNow = DateTime.Now;
-			m_CommandRsp.dtSendDt = dtNow;
+			m_CommandRsp.dtSendDt = DateTime.Now;
 			m_CommandRsp.iResult = -1;
 			m_strCmd = GetTrgCmd(strBDadd, bAbsolute, nStartTime, nTrgX, nTrgY, nTrgZ, nTrgGX, nTrgGY, nTrgGZ);
 		}
-		[return: MarshalAs(UnmanagedType.U1)]
-		public bool SendTrgCmd(string strBDadd, [MarshalAs(UnmanagedType.U1)]bool bAbsolute, string nStartTime, string nTrgX, string nTrgY, string nTrgZ, string nTrgGX, string nTrgGY, string nTrgGZ)
+		public bool SendTrgCmd(string strBDadd, bool bAbsolute, string nStartTime, string nTrgX, string nTrgY, string nTrgZ, string nTrgGX, string nTrgGY, string nTrgGZ)
 		{
 			return raise_OnWriteCmd(false, GetTrgCmd(strBDadd, bAbsolute, nStartTime, nTrgX, nTrgY, nTrgZ, nTrgGX, nTrgGY, nTrgGZ));
 		}
 		public void SetGsensorCmd(int iNo)
 		{
-			DateTime dtNow;
-			dtNow = DateTime.Now;
-			m_CommandRsp.dtSendDt = dtNow;
+			m_CommandRsp.dtSendDt = DateTime.Now;
 			m_CommandRsp.iResult = -1;
-			int iGsensor;
-			iGsensor = iNo;
-			m_strCmd = "gsensor " + iGsensor.ToString();
+			m_strCmd = "gsensor " + iNo.ToString();
 		}
 		public void SendGsensorCmd(int iNo)
 		{
-			int iGsensor;
-			iGsensor = iNo;
-			raise_OnWriteCmd(false, "gsensor "+iGsensor.ToString());
+			raise_OnWriteCmd(false, "gsensor "+iNo.ToString());
 		}
-		public void SetSniffCmd([MarshalAs(UnmanagedType.U1)] bool bAbsolute, [MarshalAs(UnmanagedType.U1)] bool flgOff)
+		public void SetSniffCmd(bool bAbsolute, bool flgOff)
 		{
-			DateTime dtNow;
-			dtNow = DateTime.Now;
-			m_CommandRsp.dtSendDt = dtNow;
+			m_CommandRsp.dtSendDt = DateTime.Now;
 			m_CommandRsp.iResult = -1;
 			if (flgOff)
 			{
@@ -506,11 +462,9 @@ namespace AccelViewerHybrid
 				m_strCmd = "sniff 5" + "\r\n";
 			}
 		}
-		public void SetSettCmd([MarshalAs(UnmanagedType.U1)] bool bAbsolute, ValueType dt)
+		public void SetSettCmd(bool bAbsolute, ValueType dt)
 		{
-			DateTime dtNow;
-			dtNow = DateTime.Now;
-			m_CommandRsp.dtSendDt = dtNow;
+			m_CommandRsp.dtSendDt = DateTime.Now;
 			m_CommandRsp.iResult = -1;
 			m_strCmd = GetSettCmd(bAbsolute, dt);
 		}
@@ -518,7 +472,6 @@ namespace AccelViewerHybrid
 		{
 			DateTime dtNow;
 			DateTime dtTimeOut;
-			_command_resp pCommandKind;
 			short result;
 			int iRetVal;
 			while (true)
@@ -526,14 +479,13 @@ namespace AccelViewerHybrid
 				try
 				{
 					dtNow = DateTime.Now;
-					pCommandKind = m_CommandRsp;
-					result = pCommandKind.iResult;
+					result = m_CommandRsp.iResult;
 					if (result != -1)
 					{
 						iRetVal = result;
 						break;
 					}
-					dtTimeOut = pCommandKind.dtSendDt.AddMilliseconds(5000);
+					dtTimeOut = m_CommandRsp.dtSendDt.AddMilliseconds(5000);
 					if (DateTime.Compare(dtNow, dtTimeOut) > 0)
 					{
 						iRetVal = 2;
@@ -564,22 +516,11 @@ namespace AccelViewerHybrid
 		{
 			m_rspBinDat.delList(iSize);
 		}
-		[return: MarshalAs(UnmanagedType.U1)]
 		public bool IsOpen()
 		{
-			byte bRetVal;
-			if (!(null == m_fileAccess.m_swSaveCsvFile))
-			{
-				bRetVal = 1;
-			}
-			else
-			{
-				bRetVal = 0;
-			}
-			return bRetVal != 0;
+			return m_fileAccess.m_swSaveCsvFile != null;
 		}
-		[return: MarshalAs(UnmanagedType.U1)]
-		public bool openCsvFile(string strFilePath, string strFileName, [MarshalAs(UnmanagedType.U1)] bool flg)
+		public bool openCsvFile(string strFilePath, string strFileName, bool flg)
 		{
 			if (m_fileAccess.open(strFilePath + @"\" +  strFileName, flg))
 			{
@@ -594,11 +535,9 @@ namespace AccelViewerHybrid
 		}
 		public void closeCsvFile()
 		{
-			MyFileAccess pFileAccess;
-			pFileAccess = m_fileAccess;
-			if (!(null == pFileAccess.m_swSaveCsvFile))
+			if (m_fileAccess.m_swSaveCsvFile != null)
 			{
-				pFileAccess.close();
+				m_fileAccess.close();
 			}
 		}
 		public void init()
@@ -606,73 +545,53 @@ namespace AccelViewerHybrid
 			m_rspBinDat.clrList();
 			m_rspBinDat.init();
 		}
-		public void setWriteTimeFormat([MarshalAs(UnmanagedType.U1)] bool flg)
+		public void setWriteTimeFormat(bool flg)
 		{
 			m_flgWriteTimeFormat = flg;
 		}
-		public void SetMemCmd([MarshalAs(UnmanagedType.U1)] bool bAbsolute, int iMode)
+		public void SetMemCmd(bool bAbsolute, int iMode)
 		{
-			DateTime dtNow;
-			dtNow = DateTime.Now;
-			m_CommandRsp.dtSendDt = dtNow;
+			m_CommandRsp.dtSendDt = DateTime.Now;
 			m_CommandRsp.iResult = -1;
-			int iTtpMode;
-			iTtpMode = iMode;
-			m_strCmd = "mem" + " " + iTtpMode.ToString();
+			m_strCmd = "mem" + " " + iMode.ToString();
 		}
-		public void SetMemlrCmd([MarshalAs(UnmanagedType.U1)] bool bAbsolute)
+		public void SetMemlrCmd(bool bAbsolute)
 		{
-			DateTime dtNow;
-			dtNow = DateTime.Now;
-			m_CommandRsp.dtSendDt = dtNow;
+			m_CommandRsp.dtSendDt = DateTime.Now;
 			m_CommandRsp.iResult = -1;
 			m_strCmd = "memlr";
 		}
-		public void SetMemrCmd([MarshalAs(UnmanagedType.U1)] bool bAbsolute, int iLst)
+		public void SetMemrCmd(bool bAbsolute, int iLst)
 		{
-			DateTime dtNow;
-			dtNow = DateTime.Now;
-			m_CommandRsp.dtSendDt = dtNow;
+			m_CommandRsp.dtSendDt = DateTime.Now;
 			m_CommandRsp.iResult = -1;
-			int iByte;
-			iByte = iLst;
-			m_strCmd = "memr" + " " + iByte.ToString();
+			m_strCmd = "memr" + " " + iLst.ToString();
 		}
-		public void SetMemersCmd([MarshalAs(UnmanagedType.U1)] bool bAbsolute)
+		public void SetMemersCmd(bool bAbsolute)
 		{
-			DateTime dtNow;
-			dtNow = DateTime.Now;
-			m_CommandRsp.dtSendDt = dtNow;
+			m_CommandRsp.dtSendDt = DateTime.Now;
 			m_CommandRsp.iResult = -1;
 			m_strCmd = "memers";
 		}
-		[return: MarshalAs(UnmanagedType.U1)]
-		public bool SetMemMode([MarshalAs(UnmanagedType.U1)] bool bCmdTrace, int iMemMode)
+		public bool SetMemMode(bool bCmdTrace, int iMemMode)
 		{
 			string strCmd;
-			int iTtpMode;
-			iTtpMode = iMemMode;
-			strCmd = "mem" + " " + iTtpMode.ToString();
+			strCmd = "mem" + " " + iMemMode.ToString();
 
 			return raise_OnWriteCmd(bCmdTrace, strCmd);
 
 		}
-		[return: MarshalAs(UnmanagedType.U1)]
-		public bool GetMemList([MarshalAs(UnmanagedType.U1)] bool bCmdTrace)
+		public bool GetMemList(bool bCmdTrace)
 		{
 			return raise_OnWriteCmd(bCmdTrace, "memlr");
 		}
-		[return: MarshalAs(UnmanagedType.U1)]
-		public bool GetMemData([MarshalAs(UnmanagedType.U1)] bool bCmdTrace, int iMemNo)
+		public bool GetMemData(bool bCmdTrace, int iMemNo)
 		{
 			string strCmd;
-			int iNo;
-			iNo = iMemNo;
-			strCmd = "memr"  + " " + iNo.ToString();
+			strCmd = "memr"  + " " + iMemNo.ToString();
 			return raise_OnWriteCmd(bCmdTrace, strCmd);
 		}
-		[return: MarshalAs(UnmanagedType.U1)]
-		public bool DelMemData([MarshalAs(UnmanagedType.U1)] bool bCmdTrace)
+		public bool DelMemData(bool bCmdTrace)
 		{
 			return raise_OnWriteCmd(bCmdTrace, "memers");
 		}

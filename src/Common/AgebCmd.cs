@@ -360,10 +360,7 @@ public class AgebCmd : CmdResp
     /// 
     public int GetRetCmd()
     {
-        _command_resp resp_cmd;
-
         int rspResult;
-        DateTime dt_evo;
 
         try
         {
@@ -371,10 +368,8 @@ public class AgebCmd : CmdResp
             while (true)
             {
                 // 現在時刻
-                DateTime dt_end_time = DateTime.Now;
-                dt_evo = dt_end_time;
-                resp_cmd = m_CommandRsp;
-                short result = resp_cmd.iResult;
+                DateTime dt_now = DateTime.Now;
+                short result = m_CommandRsp.iResult;
 
                 // agebコマンドの応答結果をチェック
                 if (result != -1)
@@ -385,11 +380,11 @@ public class AgebCmd : CmdResp
                 }
 
                 // 送信後５秒の期限をチェック
-                DateTime dt_evo_end = resp_cmd.dtSendDt.AddMilliseconds(5000);
-                int resultt = DateTime.Compare(dt_end_time, dt_evo_end);
+                DateTime dt_timeout = m_CommandRsp.dtSendDt.AddMilliseconds(5000);
+                int iCompare = DateTime.Compare(dt_now, dt_timeout);
 
                 // 送信後５秒が経過したチェック
-                if (resultt > 0)
+                if (iCompare > 0)
                 {
                     // ５秒を超えた場合はタイムアウト
                     rspResult = 2;
@@ -509,34 +504,34 @@ public class AgebCmd : CmdResp
         Union1 convData = new Union1();
 
         // データを読み取り
-        uint time1 = (UInt32)(RxBin[4]);
-        uint time2 = (UInt32)(RxBin[5]);
-        uint time3 = (UInt32)(RxBin[6]);
-        uint time4 = (UInt32)(RxBin[7]);
+        uint time1 = RxBin[4];
+        uint time2 = RxBin[5];
+        uint time3 = RxBin[6];
+        uint time4 = RxBin[7];
         uint time = (time4) + (time3 * 256) + (time2 * 256 * 256) + (time1 * 256 * 256 * 256);
-        convData.b1 = (Byte)RxBin[8];
-        convData.b0 = (Byte)RxBin[9];
+        convData.b1 = RxBin[8];
+        convData.b0 = RxBin[9];
         short gx = convData.a;
-        convData.b1 = (Byte)RxBin[10];
-        convData.b0 = (Byte)RxBin[11];
+        convData.b1 = RxBin[10];
+        convData.b0 = RxBin[11];
         short gy = convData.a;
-        convData.b1 = (Byte)RxBin[12];
-        convData.b0 = (Byte)RxBin[13];
+        convData.b1 = RxBin[12];
+        convData.b0 = RxBin[13];
         short gz = convData.a;
-        convData.b1 = (Byte)RxBin[14];
-        convData.b0 = (Byte)RxBin[15];
+        convData.b1 = RxBin[14];
+        convData.b0 = RxBin[15];
         short ax = convData.a;
-        convData.b1 = (Byte)RxBin[16];
-        convData.b0 = (Byte)RxBin[17];
+        convData.b1 = RxBin[16];
+        convData.b0 = RxBin[17];
         short ay = convData.a;
-        convData.b1 = (Byte)RxBin[18];
-        convData.b0 = (Byte)RxBin[19];
+        convData.b1 = RxBin[18];
+        convData.b0 = RxBin[19];
         short az = convData.a;
-        convData.b1 = (Byte)RxBin[20];
-        convData.b0 = (Byte)RxBin[21];
+        convData.b1 = RxBin[20];
+        convData.b0 = RxBin[21];
         short adc1 = convData.a;
-        convData.b1 = (Byte)RxBin[22];
-        convData.b0 = (Byte)RxBin[23];
+        convData.b1 = RxBin[22];
+        convData.b0 = RxBin[23];
         short adc2 = convData.a;
         this.m_rspBinDat.addData(time, gx, gy, gz, ax, ay, az, adc1, adc2);
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-public partial class GybCmd : CmdResp
+public class GybCmd : CmdResp
 {
     protected List<byte> m_RxBin;
 
@@ -18,7 +18,7 @@ public partial class GybCmd : CmdResp
 
     protected bool m_flgWriteTimeFormat;
 
-    protected readonly GybCmd._command_resp m_CommandRsp;
+    protected readonly _command_resp m_CommandRsp;
 
     protected dataReceiveMemlrCmd m_rspMemlrDat;
 
@@ -32,7 +32,7 @@ public partial class GybCmd : CmdResp
         m_rspBinDat = new dataReceiveGybCmd();
         m_rspBinDat.init();
         m_fileAccess = new MyFileAccess();
-        m_CommandRsp = new GybCmd._command_resp();
+        m_CommandRsp = new _command_resp();
         m_rspMemlrDat = new dataReceiveMemlrCmd();
         m_rspMemlrDat.init();
     }
@@ -40,15 +40,6 @@ public partial class GybCmd : CmdResp
     protected string GetGybCmd(Boolean bAbsolute, uint nStartTime, int nSampling, int nCount, int nTimes)
     {
         string strAbsolute;
-        uint nDispStartTime;
-        int nDispSampling;
-        int nDispCount;
-        int nDispTimes;
-
-        nDispTimes = nTimes;
-        nDispCount = nCount;
-        nDispSampling = nSampling;
-        nDispStartTime = nStartTime;
 
         if (bAbsolute == true)
         {
@@ -59,13 +50,13 @@ public partial class GybCmd : CmdResp
             strAbsolute = "+";
         }
 
-        return "gyb " + strAbsolute + nDispStartTime.ToString("000000000") + " " + nDispSampling.ToString() + " " + nDispCount.ToString() + " " + nDispTimes.ToString();
+        return "gyb " + strAbsolute + nStartTime.ToString("000000000") + " " + nSampling.ToString() + " " + nCount.ToString() + " " + nTimes.ToString();
     }
 
     protected string GetTrgCmd(string BDadd,Boolean bAbsolute, string nStartTime,string nTrgGX, string nTrgGY, string nTrgGZ)
     {
         string strAbsolute;
-        string Space;
+        string strSpace;
 
         if (bAbsolute == true)
         {
@@ -76,8 +67,8 @@ public partial class GybCmd : CmdResp
             strAbsolute = "+";
         }
 
-        Space = " ";
-        return "txtrg " + BDadd + Space + strAbsolute + nStartTime + " " + "n" + " " + "n" + " " + "n" + " " + nTrgGX + Space + nTrgGY + Space + nTrgGZ;
+        strSpace = " ";
+        return "txtrg " + BDadd + strSpace + strAbsolute + nStartTime + " " + "n" + " " + "n" + " " + "n" + " " + nTrgGX + strSpace + nTrgGY + strSpace + nTrgGZ;
     }
 
     protected string GetSniffCmd(Boolean bAbsolute, Boolean flgOff)
@@ -319,7 +310,7 @@ public partial class GybCmd : CmdResp
                     }
                     else if (m_RxBin.Count >= 14)
                     {
-                        if (m_RxBin[0] == (byte)'g' && m_RxBin[1] == (byte)'y' && m_RxBin[2] == (byte)'b' && m_RxBin[13] == (byte)0xc1)
+                        if (m_RxBin[0] == 'g' && m_RxBin[1] == 'y' && m_RxBin[2] == 'b' && m_RxBin[13] == 0xc1)
                         {
                             OnOneRecord(m_RxBin);
 
@@ -344,7 +335,6 @@ public partial class GybCmd : CmdResp
 
     public void OnOneRecord(List<byte> RxBin)
     {
-        int imkTime;
         short iGx;
         short iGy;
         short iGz;
@@ -354,10 +344,10 @@ public partial class GybCmd : CmdResp
         Union1 conv = new Union1();
 
         //time division
-        imkTime = (int)RxBin[3] * 256;
-        imkTime = (imkTime + (int)RxBin[4]) * 256;
-        imkTime = (imkTime + (int)RxBin[5]) * 256;
-        nAllmSec = (uint)(imkTime + (int)RxBin[6]);
+        nAllmSec = RxBin[3] * 256u;
+        nAllmSec = (nAllmSec + RxBin[4]) * 256;
+        nAllmSec = (nAllmSec + RxBin[5]) * 256;
+        nAllmSec = nAllmSec + RxBin[6];
         // x-component division
         conv.b1 = RxBin[7];
         conv.b0 = RxBin[8];
@@ -439,8 +429,7 @@ public partial class GybCmd : CmdResp
 
     public void SetGybCmd(Boolean bAbsolute, uint nStartTime, int nSampling, int nCount, int nTimes)
     {
-        DateTime dtNow = DateTime.Now;
-        m_CommandRsp.dtSendDt = dtNow;
+        m_CommandRsp.dtSendDt = DateTime.Now;
         m_CommandRsp.iResult = -1;
         m_strCmd = this.GetGybCmd(bAbsolute, nStartTime, nSampling, nCount, nTimes);
     }
@@ -452,8 +441,7 @@ public partial class GybCmd : CmdResp
 
     public void SetStopAllCmd()
     {
-        DateTime dtNow = DateTime.Now;
-        m_CommandRsp.dtSendDt = dtNow;
+        m_CommandRsp.dtSendDt = DateTime.Now;
         m_CommandRsp.iResult = -1;
         m_strCmd = "stop all";
     }
@@ -470,8 +458,7 @@ public partial class GybCmd : CmdResp
 
     public void SetTrgCmd(string strBDadd,Boolean bAbsolute, string nStartTime, string nTrgGX, string nTrgGY, string nTrgGZ)
     {
-        DateTime dtNow = DateTime.Now;
-        m_CommandRsp.dtSendDt = dtNow;
+        m_CommandRsp.dtSendDt = DateTime.Now;
         m_CommandRsp.iResult = -1;
         m_strCmd = GetTrgCmd(strBDadd, bAbsolute, nStartTime, nTrgGX, nTrgGY, nTrgGZ);
     }
@@ -483,8 +470,7 @@ public partial class GybCmd : CmdResp
 
     public void SetSniffCmd(Boolean bAbsolute,Boolean flgOff)
     {
-        DateTime dtNow = DateTime.Now;
-        m_CommandRsp.dtSendDt = dtNow;
+        m_CommandRsp.dtSendDt = DateTime.Now;
         m_CommandRsp.iResult = -1;
         if (flgOff == true)
         {
@@ -498,8 +484,7 @@ public partial class GybCmd : CmdResp
 
     public void SetSettCmd(Boolean bAbsolute,ValueType dt)
     {
-        DateTime dtNow = DateTime.Now;
-        m_CommandRsp.dtSendDt = dtNow;
+        m_CommandRsp.dtSendDt = DateTime.Now;
         m_CommandRsp.iResult = -1;
         m_strCmd = GetSettCmd(bAbsolute, dt);
     }
@@ -514,16 +499,14 @@ public partial class GybCmd : CmdResp
             {
                 DateTime dtNow = DateTime.Now;
 
-                DateTime time = dtNow;
-                GybCmd._command_resp retResp = this.m_CommandRsp;
-                short iResult = retResp.iResult;
+                short iResult = this.m_CommandRsp.iResult;
                 if (iResult != -1)
                 {
                     ret = iResult;
                     return ret;
                 }
 
-                DateTime t = retResp.dtSendDt.AddMilliseconds(5000.0);
+                DateTime t = this.m_CommandRsp.dtSendDt.AddMilliseconds(5000.0);
                 if (DateTime.Compare(dtNow, t) > 0)
                 {
                     ret = 2;
@@ -566,10 +549,7 @@ public partial class GybCmd : CmdResp
 
     public Boolean openCsvFile( string strFilePath, string strFileName, Boolean flg)
     {
-        String strSaveFilePath;
-
-        strSaveFilePath = strFilePath + "\\" + strFileName;
-        if (m_fileAccess.open(strSaveFilePath, flg) == true)
+        if (m_fileAccess.open(strFilePath + "\\" + strFileName, flg) == true)
         {
             return true;
         }
@@ -598,32 +578,28 @@ public partial class GybCmd : CmdResp
 
     public void SetMemCmd(Boolean bAbsolute,int iMode)
     {
-        DateTime dtNow = DateTime.Now;
-        m_CommandRsp.dtSendDt = dtNow;
+        m_CommandRsp.dtSendDt = DateTime.Now;
         m_CommandRsp.iResult = -1;
         m_strCmd = GetMemCmd(bAbsolute,iMode);
     }
 
     public void SetMemlrCmd(Boolean bAbsolute)
     {
-        DateTime dtNow = DateTime.Now;
-        m_CommandRsp.dtSendDt = dtNow;
+        m_CommandRsp.dtSendDt = DateTime.Now;
         m_CommandRsp.iResult = -1;
         m_strCmd = GetMemlrCmd(bAbsolute);
     }
 
     public void SetMemrCmd(Boolean bAbsolute,int iLst)
     {
-        DateTime dtNow = DateTime.Now;
-        m_CommandRsp.dtSendDt = dtNow;
+        m_CommandRsp.dtSendDt = DateTime.Now;
         m_CommandRsp.iResult = -1;
         m_strCmd = GetMemrCmd(bAbsolute, iLst);
     }
 
     public void SetMemersCmd(Boolean bAbsolute)
     {
-        DateTime dtNow = DateTime.Now;
-        m_CommandRsp.dtSendDt = dtNow;
+        m_CommandRsp.dtSendDt = DateTime.Now;
         m_CommandRsp.iResult = -1;
         m_strCmd = GetMemersCmd(bAbsolute);
     }

@@ -7,7 +7,7 @@ using System.Threading;
 using System.Diagnostics;
 //--------------------------------------------------------------------------------
 // SenbCmd
-public partial class SenbCmd : CmdResp
+public class SenbCmd : CmdResp
 {
 	public class _command_resp
 	{
@@ -53,9 +53,9 @@ public partial class SenbCmd : CmdResp
 	}
 	protected string GetTrgCmd(string BDadd, bool bAbsolute, string nStartTime, string nTrgX, string nTrgY, string nTrgZ)
 	{
-		string strCRC = " ";
+		string strSpace = " ";
 		string strTime = (bAbsolute == true) ? ("") : ("+");
-		return "txtrg "+BDadd+strCRC+strTime+nStartTime+strCRC+nTrgX+strCRC+nTrgY+strCRC+nTrgZ+strCRC+"n n n";
+		return "txtrg "+BDadd+strSpace+strTime+nStartTime+strSpace+nTrgX+strSpace+nTrgY+strSpace+nTrgZ+strSpace+"n n n";
 	}
 	//--------------------------------
 	// gsensor 0 設定
@@ -309,7 +309,7 @@ public partial class SenbCmd : CmdResp
 			{
 				while( m_RxBin.Count > 0 )
 				{
-					if( m_RxBin[ 0 ] == (byte)( 0xC1 ) )
+					if( m_RxBin[ 0 ] == 0xC1 )
 					{
 						m_bSnoop = false;
 						m_RxBin.RemoveRange( 0 , 1 );
@@ -336,9 +336,9 @@ public partial class SenbCmd : CmdResp
 			}
 			else if( m_RxBin.Count >= 15 )
 			{
-				if(( m_RxBin[ 0 ] == (byte)('s') ) && ( m_RxBin[ 1 ] == (byte)('e') ) &&
-				   ( m_RxBin[ 2 ] == (byte)('n') ) && ( m_RxBin[ 3 ] == (byte)('b') ) &&
-				   ( m_RxBin[ 14 ] == (byte)( 0xC1 ) ) )						// 10 + 5 終端文字
+				if(( m_RxBin[ 0 ] == 's' ) && ( m_RxBin[ 1 ] == 'e' ) &&
+				   ( m_RxBin[ 2 ] == 'n' ) && ( m_RxBin[ 3 ] == 'b' ) &&
+				   ( m_RxBin[ 14 ] == 0xC1 ) )						// 10 + 5 終端文字
 				{
 					OnOneRecord( m_RxBin );
 					m_RxBin.RemoveRange( 0 , 15 );
@@ -392,9 +392,9 @@ public partial class SenbCmd : CmdResp
 		Z = convtmp.a;
 		
 		m_rspBinDat.time.Add((int)time);
-		m_rspBinDat.X.Add((int)X);
-		m_rspBinDat.Y.Add((int)Y);
-		m_rspBinDat.Z.Add((int)Z);
+		m_rspBinDat.X.Add(X);
+		m_rspBinDat.Y.Add(Y);
+		m_rspBinDat.Z.Add(Z);
 		//--------------------------------------
 		if(m_flgWrite){
 			if(m_flgWriteTimeFormat){
@@ -562,16 +562,13 @@ public partial class SenbCmd : CmdResp
 		int	iRet;
 		Int16	re;
 		_command_resp	cr;
-		DateTime		dtNow, dtOut, startDt;
-
-		startDt = default(DateTime);
+		DateTime		dtNow, dtOut;
 
 		try
 		{
 			while( true )
 			{
 				dtNow = DateTime.Now;
-				startDt = dtNow;
 				cr = m_CommandRsp;
 				re = cr.iResult;
 				if( re == -1 )								// 結果を受信していない場合

@@ -108,7 +108,7 @@ public class settingData : IDisposable
         {
             m_arrPortBattDat[i] = new dataPortBattery();
             i++;
-        } while (i < 7);
+        } while (i < m_arrPortBattDat.Length);
         m_iMemDataNo = 0;
         m_Sampling = new dataSampling();
         m_strPasswordInfo = "";
@@ -242,7 +242,7 @@ public class settingData : IDisposable
                                     m_arrPortBattDat[i].bOverWrite = false;
                             }
                             i++;
-                        } while (i < 7);
+                        } while (i < m_arrPortBattDat.Length);
 
                         count++;
                         m_strFolderName = strBuf[count];
@@ -430,7 +430,7 @@ public class settingData : IDisposable
             m_arrPortBattDat[j].strCsvFileName = "";
             m_arrPortBattDat[j].bOverWrite = false;
             j++;
-        } while (j < 7);
+        } while (j < m_arrPortBattDat.Length);
         m_strFolderName = "c:\\";
         m_bWriteTimeFormat = false;
         m_flgMemModeUse = false;
@@ -485,11 +485,6 @@ public class settingData : IDisposable
     public void writeAllSettingData()
     {
         int pos;
-        int drewwidth, drewMAXMG, drewMAXDPS, drewMAXAD, drewcolorAD1, drewcolorAD2, drewcolorGZ;
-        int drewcolorGY, drewcolorGX, drewcolorAZ, drewcolorAY, drewcolorAX;
-        int flgSampMode, flgSampTime, flgAvgCount, flgCmdMode;
-        int fSampCount, flgSetCount, flgRepCount;
-        int flgDrawInterval, flgMargin;
 
         try
         {
@@ -528,7 +523,7 @@ public class settingData : IDisposable
                 string strbuf;
                 int i;
                 i = 0;
-                while (i < 7)
+                while (i < m_arrPortBattDat.Length)
                 {
                     pos = i + 1;
                     strbuf = string.Format("[Port No.{0}]", pos);
@@ -619,30 +614,18 @@ public class settingData : IDisposable
                     sw.WriteLine("1");
                 else
                     sw.WriteLine("0");
-                drewwidth = m_iTimeWidth;
-                sw.WriteLine(drewwidth.ToString());
-                drewMAXMG = m_iMAXMG;
-                sw.WriteLine(drewMAXMG.ToString());
-                drewMAXDPS = m_iMAXDPS;
-                sw.WriteLine(drewMAXDPS.ToString());
-                drewMAXAD = m_iMAXAD;
-                sw.WriteLine(drewMAXAD.ToString());
-                drewcolorAX = m_iColorAX;
-                sw.WriteLine(drewcolorAX.ToString());
-                drewcolorAY = m_iColorAY;
-                sw.WriteLine(drewcolorAY.ToString());
-                drewcolorAZ = m_iColorAZ;
-                sw.WriteLine(drewcolorAZ.ToString());
-                drewcolorGX = m_iColorGX;
-                sw.WriteLine(drewcolorGX.ToString());
-                drewcolorGY = m_iColorGY;
-                sw.WriteLine(drewcolorGY.ToString());
-                drewcolorGZ = m_iColorGZ;
-                sw.WriteLine(drewcolorGZ.ToString());
-                drewcolorAD1 = m_iColorAD1;
-                sw.WriteLine(drewcolorAD1.ToString());
-                drewcolorAD2 = m_iColorAD2;
-                sw.WriteLine(drewcolorAD2.ToString());
+                sw.WriteLine(m_iTimeWidth.ToString());
+                sw.WriteLine(m_iMAXMG.ToString());
+                sw.WriteLine(m_iMAXDPS.ToString());
+                sw.WriteLine(m_iMAXAD.ToString());
+                sw.WriteLine(m_iColorAX.ToString());
+                sw.WriteLine(m_iColorAY.ToString());
+                sw.WriteLine(m_iColorAZ.ToString());
+                sw.WriteLine(m_iColorGX.ToString());
+                sw.WriteLine(m_iColorGY.ToString());
+                sw.WriteLine(m_iColorGZ.ToString());
+                sw.WriteLine(m_iColorAD1.ToString());
+                sw.WriteLine(m_iColorAD2.ToString());
                 sw.WriteLine(m_strMemCmdPort);
                 sw.WriteLine(m_strMemCmdLabel);
                 sw.WriteLine(m_strMemCmdCsvFileName);
@@ -652,24 +635,15 @@ public class settingData : IDisposable
                     sw.WriteLine("0");
             }
             sw.WriteLine("[Sampling]");
-            flgSampMode = m_Sampling.iSamplingMode;
-            sw.WriteLine(flgSampMode.ToString());
-            flgSampTime = m_Sampling.iSamplingTime;
-            sw.WriteLine(flgSampTime.ToString());
-            flgAvgCount = m_Sampling.iAverageCount;
-            sw.WriteLine(flgAvgCount.ToString());
-            flgCmdMode = m_Sampling.iCommandMode;
-            sw.WriteLine(flgCmdMode.ToString());
-            fSampCount = m_Sampling.iSamplingCount;
-            sw.WriteLine(fSampCount.ToString());
-            flgSetCount = m_Sampling.iSetCount;
-            sw.WriteLine(flgSetCount.ToString());
-            flgRepCount = m_Sampling.iRepeatCount;
-            sw.WriteLine(flgRepCount.ToString());
-            flgDrawInterval = m_Sampling.iDrawInterval;
-            sw.WriteLine(flgDrawInterval.ToString());
-            flgMargin = m_Sampling.iStartTimeMargin;
-            sw.WriteLine(flgMargin.ToString());
+            sw.WriteLine(m_Sampling.iSamplingMode.ToString());
+            sw.WriteLine(m_Sampling.iSamplingTime.ToString());
+            sw.WriteLine(m_Sampling.iAverageCount.ToString());
+            sw.WriteLine(m_Sampling.iCommandMode.ToString());
+            sw.WriteLine(m_Sampling.iSamplingCount.ToString());
+            sw.WriteLine(m_Sampling.iSetCount.ToString());
+            sw.WriteLine(m_Sampling.iRepeatCount.ToString());
+            sw.WriteLine(m_Sampling.iDrawInterval.ToString());
+            sw.WriteLine(m_Sampling.iStartTimeMargin.ToString());
             sw.WriteLine("[ACCEPT]");
             sw.WriteLine(m_strPasswordInfo);
             sw.Close();
@@ -695,7 +669,6 @@ public class settingData : IDisposable
     }
     public bool DeleteSettingDataFile()
     {
-        bool retValue;
         try
         {
             File.Delete(m_strSettingFilePath);
@@ -703,8 +676,7 @@ public class settingData : IDisposable
         catch (Exception ed)
         {
             Debug.WriteLine("delete file failed: " + ed);
-            retValue = false;
-            return (retValue);
+            return (false);
         }
         return (true);
     }
