@@ -80,9 +80,9 @@ namespace AccelViewer
 					groupBox_trgMode.Enabled = false;
 					panel_trgMode.Visible = false;
 				}
-				maskedTextBox_trgTimeHH.Text = (m_settingData.m_iTrgTimeHH).ToString();
-				maskedTextBox_trgTimeMM.Text = (m_settingData.m_iTrgTimeMM).ToString();
-				maskedTextBox_trgTimeSS.Text = (m_settingData.m_iTrgTimeSS).ToString();
+				maskedTextBox_trgTimeHH.Text = m_settingData.m_iTrgTimeHH.ToString();
+				maskedTextBox_trgTimeMM.Text = m_settingData.m_iTrgTimeMM.ToString();
+				maskedTextBox_trgTimeSS.Text = m_settingData.m_iTrgTimeSS.ToString();
 				textBox_trgX.Text = m_settingData.m_strTrgX;
 				textBox_trgY.Text = m_settingData.m_strTrgY;
 				textBox_trgZ.Text = m_settingData.m_strTrgZ;
@@ -281,16 +281,15 @@ namespace AccelViewer
 				checkBox_memMode.Checked = m_settingData.m_flgMemMode;
 				checkBox_MemModeUse.Checked = m_settingData.m_flgMemModeUse;
 				checkBox_memAndSend.Checked = m_settingData.m_flgMemAndBtSend;
-				settingData setting = m_settingData;
-				if (setting.m_flgTrgMode) 
+				if (m_settingData.m_flgTrgMode) 
 				{
-					setting.m_flgMemModeUse = false;
+					m_settingData.m_flgMemModeUse = false;
 					checkBox_memMode.Enabled = false;
 					groupBox_memMode.Enabled = false;
 				} 
 				else 
 				{
-					fnc_memChecked_Eabled_Setting();
+					fnc_memChecked_Enabled_Setting();
 				}
 				//--
 				textBox_batteryHigh.Text = m_settingData.m_strBatteryHigh;
@@ -596,7 +595,7 @@ namespace AccelViewer
 						m_settingData.m_flgMemModeUse = checkBox_MemModeUse.Checked;
 						m_settingData.m_flgMemMode = checkBox_memMode.Checked;
 						m_settingData.m_flgMemAndBtSend = checkBox_memAndSend.Checked;
-						m_settingData.m_iMemDataNo = default(int);
+						m_settingData.m_iMemDataNo = 0;
 						//--
 						m_settingData.m_bBatteryCheck = checkBox_BatteryCheckOn.Checked;
 						m_settingData.m_strBatteryHigh = textBox_batteryHigh.Text;
@@ -647,10 +646,10 @@ namespace AccelViewer
 				groupBox_trgMode.Enabled = false;
 				panel_trgMode.Visible = false;
 				checkBox_MemModeUse.Enabled = true;
-				fnc_memChecked_Eabled_Setting();
+				fnc_memChecked_Enabled_Setting();
 			}
 		}
-		private void fnc_memChecked_Eabled_Setting()
+		private void fnc_memChecked_Enabled_Setting()
 		{
 			if (checkBox_MemModeUse.Checked && checkBox_memMode.Checked) {
 				checkBox_memMode.Enabled = true;
@@ -699,7 +698,7 @@ namespace AccelViewer
 				groupBox_memMode.Enabled = false;
 			}
 		}
-		private void fncCheckSenserNum(System.Object sender, System.EventArgs e)
+		private void fncCheckSensorNum(System.Object sender, System.EventArgs e)
 		{
 			if (!checkBox_PortNo1.Checked && !checkBox_PortNo2.Checked && 
 			    !checkBox_PortNo3.Checked && !checkBox_PortNo4.Checked && 

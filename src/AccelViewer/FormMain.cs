@@ -91,7 +91,7 @@ namespace AccelViewer
 			}
 			else
 			{
-				for (i = 0; i < 7; i++)
+				for (i = 0; i < m_settingData.m_arrPortBattDat.Length; i++)
 				{
 					port = m_settingData.m_arrPortBattDat[i];
 					if (!port.bUsePort || !openPort(port.strPortNo))

@@ -420,7 +420,7 @@ namespace AccelViewer
 		/// <param name="x"></param>
 		/// <param name="y"></param>
 		/// <param name="z"></param>
-		public void SetAdjast(int x, int y, int z)
+		public void SetAdjust(int x, int y, int z)
 		{
 			m_adjX = x;
 			m_adjY=y;
@@ -461,7 +461,7 @@ namespace AccelViewer
         {
             if (components != null)
             {
-				((System.IDisposable)(components)).Dispose();
+				components.Dispose();
 			}
 		}
     }

@@ -56,12 +56,12 @@ namespace AccelViewer
 		public int m_iThickness = 1;
 
 		//ペン（線の色）
-		public Pen m_PenX = new Pen(Color.Blue, (float)1);
-		public Pen m_PenY = new Pen(Color.Red, (float)1);
-		public Pen m_PenZ = new Pen(Color.Green , (float)1);
-		public Pen m_PenGX = new Pen(Color.Cyan , (float)1);
-		public Pen m_PenGY = new Pen(Color.Fuchsia , (float)1);
-		public Pen m_PenGZ = new Pen(Color.Lime , (float)1);
+		public Pen m_PenX = new Pen(Color.Blue, 1);
+		public Pen m_PenY = new Pen(Color.Red, 1);
+		public Pen m_PenZ = new Pen(Color.Green , 1);
+		public Pen m_PenGX = new Pen(Color.Cyan , 1);
+		public Pen m_PenGY = new Pen(Color.Fuchsia , 1);
+		public Pen m_PenGZ = new Pen(Color.Lime , 1);
 		public Brush m_brushMask = new SolidBrush(Color.White);
 		#endregion
 
@@ -207,17 +207,17 @@ namespace AccelViewer
 					if (data.time[i] < uL)
 					{
 						arrPointX[i].X=0;
-						arrPointX[i].Y= (int)(data.AX[i]);
+						arrPointX[i].Y= data.AX[i];
 						arrPointY[i].X=0;
-						arrPointY[i].Y= (int)(data.AY[i] );;
+						arrPointY[i].Y= data.AY[i];
 						arrPointZ[i].X=0;
-						arrPointZ[i].Y= (int)(data.AZ[i]);
+						arrPointZ[i].Y= data.AZ[i];
 						arrPointGX[i].X=0;
-						arrPointGX[i].Y= (int)(data.GX[i]);
+						arrPointGX[i].Y= data.GX[i];
 						arrPointGY[i].X=0;
-						arrPointGY[i].Y= (int)(data.GY[i] );;
+						arrPointGY[i].Y= data.GY[i];
 						arrPointGZ[i].X=0;
-						arrPointGZ[i].Y= (int)(data.GZ[i]);
+						arrPointGZ[i].Y= data.GZ[i];
 						break;
 					}
 					
@@ -232,18 +232,18 @@ namespace AccelViewer
 					m_ms = ms;
 
 					arrPointX[i].X=(t_ms*60000)+(s_ms*1000)+m_ms;
-					arrPointX[i].Y= (int)(data.AX[i]);
+					arrPointX[i].Y= data.AX[i];
 					arrPointY[i].X=(t_ms*60000)+(s_ms*1000)+m_ms;
-					arrPointY[i].Y= (int)(data.AY[i] );;
+					arrPointY[i].Y= data.AY[i];
 					arrPointZ[i].X=(t_ms*60000)+(s_ms*1000)+m_ms;
-					arrPointZ[i].Y= (int)(data.AZ[i]);
+					arrPointZ[i].Y= data.AZ[i];
 
 					arrPointGX[i].X=(t_ms*60000)+(s_ms*1000)+m_ms;
-					arrPointGX[i].Y= (int)(data.GX[i]);
+					arrPointGX[i].Y= data.GX[i];
 					arrPointGY[i].X=(t_ms*60000)+(s_ms*1000)+m_ms;
-					arrPointGY[i].Y= (int)(data.GY[i] );;
+					arrPointGY[i].Y= data.GY[i];
 					arrPointGZ[i].X=(t_ms*60000)+(s_ms*1000)+m_ms;
-					arrPointGZ[i].Y= (int)(data.GZ[i]);
+					arrPointGZ[i].Y= data.GZ[i];
 				}
 			}
 			catch(Exception  ec )
@@ -296,7 +296,7 @@ namespace AccelViewer
 				g.DrawImage(m_BattImage,r);
 
 				font = new Font("small font", 10);
-				g.DrawString(Convert.ToString((float)m_fBatt) + "V",font,Brushes.Black,-90,30); 
+				g.DrawString(Convert.ToString(m_fBatt) + "V",font,Brushes.Black,-90,30); 
 			}
 			
 			Matrix m = new Matrix(1,0,0,-1,0,0);
@@ -636,7 +636,7 @@ namespace AccelViewer
 		/// <param name="x">X座標</param>
 		/// <param name="y">Y座標</param>
 		/// <param name="z">Z座標</param>
-		public void SetAdjast(int x,int y,int z)
+		public void SetAdjust(int x,int y,int z)
 		{
 			m_adjX = x ;
 			m_adjY = y ;

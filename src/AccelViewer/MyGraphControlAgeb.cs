@@ -137,41 +137,41 @@ namespace AccelViewer {
 					if (flag2)
 					{ //過去データは全部0グラフにする
 						this.arrPointX[i].X = 0;
-						this.arrPointX[i].Y = (int)data.AX[i];
+						this.arrPointX[i].Y = data.AX[i];
 						this.arrPointY[i].X = 0;
-						this.arrPointY[i].Y = (int)data.AY[i];
+						this.arrPointY[i].Y = data.AY[i];
 						this.arrPointZ[i].X = 0;
-						this.arrPointZ[i].Y = (int)data.AZ[i];
+						this.arrPointZ[i].Y = data.AZ[i];
 						this.arrPointGX[i].X = 0;
-						this.arrPointGX[i].Y = (int)data.GX[i];
+						this.arrPointGX[i].Y = data.GX[i];
 						this.arrPointGY[i].X = 0;
-						this.arrPointGY[i].Y = (int)data.GY[i];
+						this.arrPointGY[i].Y = data.GY[i];
 						this.arrPointGZ[i].X = 0;
-						this.arrPointGZ[i].Y = (int)data.GZ[i];
+						this.arrPointGZ[i].Y = data.GZ[i];
 						this.arrPointAD1[i].X = 0;
-						this.arrPointAD1[i].Y = (int)data.AD1[i];
+						this.arrPointAD1[i].Y = data.AD1[i];
 						this.arrPointAD2[i].X = 0;
-						this.arrPointAD2[i].Y = (int)data.AD2[i];
+						this.arrPointAD2[i].Y = data.AD2[i];
 						break;
 					}
 
 					int num6 = data.time[i] - num4;
 					this.arrPointX[i].X = num6;
-					this.arrPointX[i].Y = (int)data.AX[i];
+					this.arrPointX[i].Y = data.AX[i];
 					this.arrPointY[i].X = num6;
-					this.arrPointY[i].Y = (int)data.AY[i];
+					this.arrPointY[i].Y = data.AY[i];
 					this.arrPointZ[i].X = num6;
-					this.arrPointZ[i].Y = (int)data.AZ[i];
+					this.arrPointZ[i].Y = data.AZ[i];
 					this.arrPointGX[i].X = num6;
-					this.arrPointGX[i].Y = (int)data.GX[i];
+					this.arrPointGX[i].Y = data.GX[i];
 					this.arrPointGY[i].X = num6;
-					this.arrPointGY[i].Y = (int)data.GY[i];
+					this.arrPointGY[i].Y = data.GY[i];
 					this.arrPointGZ[i].X = num6;
-					this.arrPointGZ[i].Y = (int)data.GZ[i];
+					this.arrPointGZ[i].Y = data.GZ[i];
 					this.arrPointAD1[i].X = num6;
-					this.arrPointAD1[i].Y = (int)data.AD1[i];
+					this.arrPointAD1[i].Y = data.AD1[i];
 					this.arrPointAD2[i].X = num6;
-					this.arrPointAD2[i].Y = (int)data.AD2[i];
+					this.arrPointAD2[i].Y = data.AD2[i];
 				}
 			}
 			catch (Exception ex)

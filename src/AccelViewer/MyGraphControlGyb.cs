@@ -132,22 +132,22 @@ namespace AccelViewer
                     if(data.time[i] < baseTime)
                     {
                         arrPointX[i].X = 0;
-                        arrPointX[i].Y = (int)data.GX[i];
+                        arrPointX[i].Y = data.GX[i];
                         arrPointY[i].X = 0;
-                        arrPointY[i].Y = (int)data.GY[i];
+                        arrPointY[i].Y = data.GY[i];
                         arrPointZ[i].X = 0;
-                        arrPointZ[i].Y = (int)data.GZ[i];
+                        arrPointZ[i].Y = data.GZ[i];
                         break;
                     }
                     else
                     {
                         int xValue = data.time[i] - baseTime;
                         arrPointX[i].X = xValue;
-                        arrPointX[i].Y = (int)data.GX[i];
+                        arrPointX[i].Y = data.GX[i];
                         arrPointY[i].X = xValue;
-                        arrPointY[i].Y = (int)data.GY[i];
+                        arrPointY[i].Y = data.GY[i];
                         arrPointZ[i].X = xValue;
-                        arrPointZ[i].Y = (int)data.GZ[i];
+                        arrPointZ[i].Y = data.GZ[i];
                     }
                 }
             }
@@ -185,21 +185,21 @@ namespace AccelViewer
                         float tempValue = (float)(this.Height / (m_nYMax * 2 * 0.01) * tempScale);
                         System.Drawing.PointF pointf = new System.Drawing.PointF(-30.0f, sizef.Height * -0.5f + tempValue);
                         System.Drawing.RectangleF rectf = new System.Drawing.RectangleF(pointf, sizef);
-                        e.Graphics.DrawString(String.Format("{0, 4}", tempDesc), font, System.Drawing.Brushes.Black, rectf, sf);		// DPxxx-000
+                        e.Graphics.DrawString(String.Format("{0, 4}", tempDesc), font, System.Drawing.Brushes.Black, rectf, sf);
                         tempScale++;
                         tempDesc = tempDesc - 100;
                     } while (tempScale <= m_nYMax / 100);
                 }
 
                 font = new System.Drawing.Font("small font", 10.0f, System.Drawing.FontStyle.Bold);
-                e.Graphics.DrawString(m_strLabel, font, System.Drawing.Brushes.Black, new System.Drawing.RectangleF(-120.0f, -8.0f, 100.0f, 16.0f));        // DPxxx-000
+                e.Graphics.DrawString(m_strLabel, font, System.Drawing.Brushes.Black, new System.Drawing.RectangleF(-120.0f, -8.0f, 100.0f, 16.0f));
 
                 // バッテリ残量などの数値を表示
                 if (m_BattImage != null)
                 {
                     e.Graphics.DrawImage(m_BattImage, new System.Drawing.Rectangle(-95, 12, (int)(16 * 2.5), 16));
                     font = new System.Drawing.Font("small font", 10.0f);
-                    e.Graphics.DrawString((m_fBatt).ToString("F2") + "V", font, System.Drawing.Brushes.Black, -90.0f, 30.0f);		// DPxxx-000
+                    e.Graphics.DrawString((m_fBatt).ToString("F2") + "V", font, System.Drawing.Brushes.Black, -90.0f, 30.0f);
                 }
 
                 // 座標系を変更

@@ -55,7 +55,7 @@ namespace AccelViewer {
 			m_settingData		= new settingData();
 			m_ReceiveMemlrCmd	= new dataReceiveMemlrCmd();
 			
-			for(int j=0;j<8;j++) {
+			for(int j=0;j<m_ReceiveMemlrCmd.arrMemlrData.Length;j++) {
 				m_ReceiveMemlrCmd.arrMemlrData[j] = "";
 			}			
 
@@ -358,7 +358,7 @@ namespace AccelViewer {
 
 			arrPortList = DetectComPort.DetectSerialPorts.get();
 			for(ii=0; ii<arrPortList.Length; ii++) {
-				listBox_PortNoPort1.Items.Add((object)arrPortList[ii].ToString());
+				listBox_PortNoPort1.Items.Add(arrPortList[ii]);
 			}
 			if (m_settingData.m_strMemCmdPort.Length == 0) {
 				listBox_PortNoPort1.SelectedIndex = 0;
@@ -465,7 +465,7 @@ namespace AccelViewer {
 				m_settingData.m_flgMemCmdOverWrite	= checkBox_OverWritePort1.Checked;
 
 				textBox_memList.Text = "";
-				for(ii=0; ii<8; ii++) {
+				for(ii=0; ii<m_ReceiveMemlrCmd.arrMemlrData.Length; ii++) {
 					m_ReceiveMemlrCmd.arrMemlrData[ii] = "";
 				}
 
@@ -495,8 +495,7 @@ namespace AccelViewer {
 				m_settingData.m_strFolderName			= textBox_folderName.Text;
 				m_settingData.m_bWriteTimeFormat		= checkBox_WriteTimeFormat.Checked;
 
-				decimal decTemp							= numericUpDown_dspEntryNo.Value;
-				m_settingData.m_iMemDataNo				= Convert.ToInt32(decTemp);
+				m_settingData.m_iMemDataNo				= Convert.ToInt32(numericUpDown_dspEntryNo.Value);
 
 				m_settingData.m_iInitType				= 2;
 

@@ -30,7 +30,7 @@ public class SerialCmd : CmdStream, IDisposable
         if (m_Port.IsOpen == true)
         {
             Close();
-            ((IDisposable)m_Port).Dispose();
+            m_Port.Dispose();
             m_Port = null;
         }
     }

@@ -9,7 +9,7 @@ public class dataReceiveMemlrCmd
 
     public void init()
     {
-        for (int i = 0; i < 0x08; i++)
+        for (int i = 0; i < arrMemlrData.Length; i++)
         {
             this.arrMemlrData[i] = "";
         }
