@@ -76,21 +76,17 @@ namespace AccelViewer {
 
 		private void DisposeComponents()
 		{
-			System.ComponentModel.Container container = this.components;
-			bool flag = container != null;
-			if (flag)
+			if (this.components != null)
 			{
-				container.Dispose();
+				this.components.Dispose();
 			}
 		}
 		
 		private void InitializeComponent() {
 			this.SuspendLayout();
-			SizeF autoScaleDimensions = new SizeF(6f, 12f);
-			this.AutoScaleDimensions = autoScaleDimensions;
+			this.AutoScaleDimensions = new SizeF(6f, 12f);
 			this.AutoScaleMode = AutoScaleMode.Font;
-			Color backColor = Color.WhiteSmoke;
-			this.BackColor = backColor;
+			this.BackColor = Color.WhiteSmoke;
 			this.Name = "MyGraphControlAgeb";
 			this.Click += new EventHandler(this.MyGraphControlAgeb_Click);
 			this.ResumeLayout(false);
@@ -99,14 +95,10 @@ namespace AccelViewer {
 		public int SetData(int iScaleX, DateTime dtBaseTime, ref dataReceiveAgebCmd data) {
 			this.mut.WaitOne();
 			int count = data.AD2.Count;
-			int num = dtBaseTime.Hour * 60;
-			int num2 = (dtBaseTime.Minute + num) * 60;
-			int num3 = (dtBaseTime.Second + num2) * 1000;
-			int num4 = dtBaseTime.Millisecond + num3;
+			int nBaseTime = ((dtBaseTime.Hour * 60 + dtBaseTime.Minute) * 60 + dtBaseTime.Second) * 1000 + dtBaseTime.Millisecond;
 			this.m_baseTime = dtBaseTime;
 			this.m_nXMax = iScaleX;
-			bool flag = count != data.AX.Count && count != data.AY.Count && count != data.AZ.Count && count != data.GX.Count && count != data.GY.Count && count != data.AD1.Count && count != data.time.Count;
-			if (flag)
+			if (count != data.AX.Count && count != data.AY.Count && count != data.AZ.Count && count != data.GX.Count && count != data.GY.Count && count != data.AD1.Count && count != data.time.Count)
 			{
 				Debug.WriteLine("描画データ数不一致！");
 				Debug.WriteLine("time : " + data.time.Count);
@@ -130,11 +122,9 @@ namespace AccelViewer {
 
 			try
 			{
-				int num5 = data.time[count - 1] - num4;
 				for (int i = count - 1; i >= 0; i--)
 				{
-					bool flag2 = data.time[i] < num4;
-					if (flag2)
+					if (data.time[i] < nBaseTime)
 					{ //過去データは全部0グラフにする
 						this.arrPointX[i].X = 0;
 						this.arrPointX[i].Y = data.AX[i];
@@ -155,22 +145,22 @@ namespace AccelViewer {
 						break;
 					}
 
-					int num6 = data.time[i] - num4;
-					this.arrPointX[i].X = num6;
+					int nX = data.time[i] - nBaseTime;
+					this.arrPointX[i].X = nX;
 					this.arrPointX[i].Y = data.AX[i];
-					this.arrPointY[i].X = num6;
+					this.arrPointY[i].X = nX;
 					this.arrPointY[i].Y = data.AY[i];
-					this.arrPointZ[i].X = num6;
+					this.arrPointZ[i].X = nX;
 					this.arrPointZ[i].Y = data.AZ[i];
-					this.arrPointGX[i].X = num6;
+					this.arrPointGX[i].X = nX;
 					this.arrPointGX[i].Y = data.GX[i];
-					this.arrPointGY[i].X = num6;
+					this.arrPointGY[i].X = nX;
 					this.arrPointGY[i].Y = data.GY[i];
-					this.arrPointGZ[i].X = num6;
+					this.arrPointGZ[i].X = nX;
 					this.arrPointGZ[i].Y = data.GZ[i];
-					this.arrPointAD1[i].X = num6;
+					this.arrPointAD1[i].X = nX;
 					this.arrPointAD1[i].Y = data.AD1[i];
-					this.arrPointAD2[i].X = num6;
+					this.arrPointAD2[i].X = nX;
 					this.arrPointAD2[i].Y = data.AD2[i];
 				}
 			}
@@ -197,31 +187,24 @@ namespace AccelViewer {
 			}
 			if (this.m_checkDspGyro)
 			{
-				Point[] array = this.arrPointGX;
-				bool flag = array != null && array.Length > 1;
-				if (flag)
+				if (this.arrPointGX != null && this.arrPointGX.Length > 1)
 				{
-					bool checkDspGyroX = this.m_checkDspGyroX;
-					if (checkDspGyroX)
+					if (this.m_checkDspGyroX)
 					{
 						g.DrawLines(this.m_PenGX, this.arrPointGX);
 					}
-					bool checkDspGyroY = this.m_checkDspGyroY;
-					if (checkDspGyroY)
+					if (this.m_checkDspGyroY)
 					{
 						g.DrawLines(this.m_PenGY, this.arrPointGY);
 					}
-					bool checkDspGyroZ = this.m_checkDspGyroZ;
-					if (checkDspGyroZ)
+					if (this.m_checkDspGyroZ)
 					{
 						g.DrawLines(this.m_PenGZ, this.arrPointGZ);
 					}
 				}
 			}
-			int mXMax = this.m_nXMax;
-			g.FillRectangle(this.m_brushMask, mXMax, -10000, mXMax / 500 * 50, 20000);
-			int mXMax2 = this.m_nXMax;
-			g.DrawLine(Pens.Black, mXMax2, -10000, mXMax2, 20000);
+			g.FillRectangle(this.m_brushMask, this.m_nXMax, -10000, this.m_nXMax / 500 * 50, 20000);
+			g.DrawLine(Pens.Black, this.m_nXMax, -10000, this.m_nXMax, 20000);
 			g.ResetTransform();
 			g.CompositingMode = CompositingMode.SourceOver;
 			g.TranslateTransform(120f, (float)base.Height * 0.5f);
@@ -230,14 +213,13 @@ namespace AccelViewer {
 			{
 				Alignment = StringAlignment.Far
 			};
-			int nGYMax2 = this.m_nGYMax;
-			for (int i = nGYMax2 / -100; i <= nGYMax2 / 100; i++)
+			for (int i = this.m_nGYMax / -100; i <= this.m_nGYMax / 100; i++)
 			{
-				int num = -(i * 100);
-				float num2 = (float)((double)base.Height / ((double)this.m_nGYMax * 0.02) * (double)i);
-				PointF location = new PointF((float)(base.Width - 170), sizeF.Height * -0.5f + num2);
+				int nLabel = -(i * 100);
+				float fPos = (float)((double)base.Height / ((double)this.m_nGYMax * 0.02) * (double)i);
+				PointF location = new PointF((float)(base.Width - 170), sizeF.Height * -0.5f + fPos);
 				RectangleF layoutRectangle = new RectangleF(location, sizeF);
-				g.DrawString(string.Format("{0, 4}", num), font, Brushes.Black, layoutRectangle, format);
+				g.DrawString(string.Format("{0, 4}", nLabel), font, Brushes.Black, layoutRectangle, format);
 			}
 		}
 		
@@ -256,17 +238,13 @@ namespace AccelViewer {
 			}
 			if (this.m_checkDspAD)
 			{
-				Point[] array = this.arrPointAD1;
-				bool flag = array != null && array.Length > 1;
-				if (flag)
+				if (this.arrPointAD1 != null && this.arrPointAD1.Length > 1)
 				{
-					bool checkDspAD = this.m_checkDspAD1;
-					if (checkDspAD)
+					if (this.m_checkDspAD1)
 					{
 						g.DrawLines(this.m_PenAD1, this.arrPointAD1);
 					}
-					bool checkDspAD2 = this.m_checkDspAD2;
-					if (checkDspAD2)
+					if (this.m_checkDspAD2)
 					{
 						g.DrawLines(this.m_PenAD2, this.arrPointAD2);
 					}
@@ -280,14 +258,13 @@ namespace AccelViewer {
 			{
 				Alignment = StringAlignment.Far
 			};
-			int nADMax = this.m_nADMax;
-			for (int i = nADMax / -128; i <= 0; i++)
+			for (int i = this.m_nADMax / -128; i <= 0; i++)
 			{
-				int num = -(i * 128);
-				float num2 = (float)((double)base.Height / ((double)this.m_nADMax * 0.015625) * (double)i);
-				PointF location = new PointF((float)(base.Width - 150), sizeF.Height * -0.5f + num2);
+				int nLabel = -(i * 128);
+				float fPos = (float)((double)base.Height / ((double)this.m_nADMax * 0.015625) * (double)i);
+				PointF location = new PointF((float)(base.Width - 150), sizeF.Height * -0.5f + fPos);
 				RectangleF layoutRectangle = new RectangleF(location, sizeF);
-				g.DrawString(string.Format("{0, 4}", num), font, Brushes.Black, layoutRectangle, format);
+				g.DrawString(string.Format("{0, 4}", nLabel), font, Brushes.Black, layoutRectangle, format);
 			}
 		}
 		
@@ -301,10 +278,8 @@ namespace AccelViewer {
 			g.Transform = matrix;
 			g.TranslateTransform(120f, (float)(base.Height / 2), MatrixOrder.Append);
 			g.ScaleTransform((float)(base.Width - 170) / (float)this.m_nXMax, (float)base.Height / (float)(this.m_nGYMax * 20));
-			int mXMax = this.m_nXMax;
-			g.FillRectangle(this.m_brushMask, mXMax, -10000, mXMax / 500 * 50, 20000);
-			int mXMax2 = this.m_nXMax;
-			g.DrawLine(Pens.Black, mXMax2, -10000, mXMax2, 20000);
+			g.FillRectangle(this.m_brushMask, this.m_nXMax, -10000, this.m_nXMax / 500 * 50, 20000);
+			g.DrawLine(Pens.Black, this.m_nXMax, -10000, this.m_nXMax, 20000);
 			g.ResetTransform();
 			g.CompositingMode = CompositingMode.SourceOver;
 			g.TranslateTransform(120f, (float)base.Height * 0.5f);
@@ -313,15 +288,14 @@ namespace AccelViewer {
 			{
 				Alignment = StringAlignment.Far
 			};
-			int nGYMax = this.m_nGYMax;
-            int num;
-            for (int i = nGYMax / -100; i <= nGYMax / 100; i++)
+            int nLabel;
+            for (int i = this.m_nGYMax / -100; i <= this.m_nGYMax / 100; i++)
             {
-                num = -(i * 100);
-                float num3 = (float)((double)base.Height / ((double)this.m_nGYMax * 0.02) * (double)i);
-                PointF location = new PointF((float)(base.Width - 170), sizeF.Height * -0.5f + num3);
+                nLabel = -(i * 100);
+                float fPos = (float)((double)base.Height / ((double)this.m_nGYMax * 0.02) * (double)i);
+                PointF location = new PointF((float)(base.Width - 170), sizeF.Height * -0.5f + fPos);
                 RectangleF layoutRectangle = new RectangleF(location, sizeF);
-                g.DrawString(string.Format("{0, 4}", num), font, Brushes.Black, layoutRectangle, format);
+                g.DrawString(string.Format("{0, 4}", nLabel), font, Brushes.Black, layoutRectangle, format);
             }
             g.ResetTransform();
 			g.CompositingMode = CompositingMode.SourceOver;
@@ -336,27 +310,25 @@ namespace AccelViewer {
 			{
 				Alignment = StringAlignment.Far
 			};
-			int nADMax = this.m_nADMax;
 
-            int num4 = nADMax / -128;
-            if (num4 <= 0)
+            int iStep = this.m_nADMax / -128;
+            if (iStep <= 0)
             {
                 do
                 {
-                    num = -(num4 * 128);
-                    float num6 = (float)((double)base.Height / ((double)this.m_nADMax * 0.015625) * (double)num4);
-                    PointF location = new PointF((float)(base.Width - 150), sizeF.Height * -0.5f + num6);
+                    nLabel = -(iStep * 128);
+                    float fPos = (float)((double)base.Height / ((double)this.m_nADMax * 0.015625) * (double)iStep);
+                    PointF location = new PointF((float)(base.Width - 150), sizeF.Height * -0.5f + fPos);
                     RectangleF layoutRectangle = new RectangleF(location, sizeF);
-                    g.DrawString(string.Format("{0, 4}", num), font, Brushes.Black, layoutRectangle, format);
-                    num4 = num4 + 1;
+                    g.DrawString(string.Format("{0, 4}", nLabel), font, Brushes.Black, layoutRectangle, format);
+                    iStep = iStep + 1;
                 }
-                while (num4 <= 0);
+                while (iStep <= 0);
             }
         }
 		
 		protected override void OnPaint(PaintEventArgs e) {
-			bool flag = !base.DesignMode;
-			if (flag)
+			if (!base.DesignMode)
 			{
 				Font font = new Font("small font", 6f);
 				e.Graphics.TranslateTransform(120f, (float)base.Height * 0.5f);
@@ -365,20 +337,18 @@ namespace AccelViewer {
 				{
 					Alignment = StringAlignment.Far
 				};
-				int mYMax = this.m_nYMax;
-                for (int i = mYMax / -1000; i <= mYMax / 1000; i++)
+                for (int i = this.m_nYMax / -1000; i <= this.m_nYMax / 1000; i++)
                 {
-                    int num = i * -1000;
-                    float num2 = (float)((double)base.Height / ((double)this.m_nYMax * 0.002) * (double)i);
-                    PointF location = new PointF(-30f, sizeF.Height * -0.5f + num2);
+                    int nLabel = i * -1000;
+                    float fPos = (float)((double)base.Height / ((double)this.m_nYMax * 0.002) * (double)i);
+                    PointF location = new PointF(-30f, sizeF.Height * -0.5f + fPos);
                     RectangleF layoutRectangle = new RectangleF(location, sizeF);
-                    e.Graphics.DrawString(string.Format("{0, 5}", num), font, Brushes.Black, layoutRectangle, format);
+                    e.Graphics.DrawString(string.Format("{0, 5}", nLabel), font, Brushes.Black, layoutRectangle, format);
                 }
 				Font font2 = new Font("small font", 10f, FontStyle.Bold);
 				RectangleF layoutRectangle2 = new RectangleF(-120f, -8f, 100f, 16f);
 				e.Graphics.DrawString(this.m_strLabel, font2, Brushes.Black, layoutRectangle2);
-				bool flag2 = this.m_BattImage != null;
-				if (flag2)
+				if (this.m_BattImage != null)
 				{
 					Rectangle rect = new Rectangle(-95, 12, 40, 16);
 					e.Graphics.DrawImage(this.m_BattImage, rect);
@@ -395,35 +365,27 @@ namespace AccelViewer {
 				e.Graphics.TransformPoints(CoordinateSpace.Page, CoordinateSpace.World, array);
 				for (int j = 1000 - this.m_baseTime.Millisecond; j < this.m_nXMax; j += 1000)
 				{
-					int num = this.m_nYMax;
-					e.Graphics.DrawLine(Pens.LightGray, j, num, j, -num);
+					e.Graphics.DrawLine(Pens.LightGray, j, this.m_nYMax, j, -this.m_nYMax);
 				}
 				this.mut.WaitOne();
-				int mYMax2 = this.m_nYMax;
-				for (int j = -mYMax2; j < this.m_nYMax; j += 1000)
+				for (int j = -this.m_nYMax; j < this.m_nYMax; j += 1000)
 				{
 					e.Graphics.DrawLine(Pens.LightGray, 0, j, this.m_nXMax, j);
 				}
 				e.Graphics.DrawLine(Pens.Black, 0, 0, this.m_nXMax, 0);
-				bool checkDspAccel = this.m_checkDspAccel;
-				if (checkDspAccel)
+				if (this.m_checkDspAccel)
 				{
-					Point[] array2 = this.arrPointX;
-					bool flag3 = array2 != null && array2.Length > 1;
-					if (flag3)
+					if (this.arrPointX != null && this.arrPointX.Length > 1)
 					{
-						bool checkDspX = this.m_checkDspX;
-						if (checkDspX)
+						if (this.m_checkDspX)
 						{
 							e.Graphics.DrawLines(this.m_PenX, this.arrPointX);
 						}
-						bool checkDspY = this.m_checkDspY;
-						if (checkDspY)
+						if (this.m_checkDspY)
 						{
 							e.Graphics.DrawLines(this.m_PenY, this.arrPointY);
 						}
-						bool checkDspZ = this.m_checkDspZ;
-						if (checkDspZ)
+						if (this.m_checkDspZ)
 						{
 							e.Graphics.DrawLines(this.m_PenZ, this.arrPointZ);
 						}
@@ -431,8 +393,7 @@ namespace AccelViewer {
 				}
 				this.DrawGyro(e.Graphics);
 				this.DrawAD(e.Graphics);
-				bool flag4 = this.m_flgMemDisp;
-				if (flag4)
+				if (this.m_flgMemDisp)
 				{
 					this.DrawScaleNum(e.Graphics);
 				}
@@ -441,36 +402,31 @@ namespace AccelViewer {
 				e.Graphics.ResetTransform();
 				e.Graphics.CompositingMode = CompositingMode.SourceOver;
 				e.Graphics.TranslateTransform(120f, (float)base.Height * 0.5f);
-				bool flag5 = this.m_baseTime != DateTime.MinValue;
-				if (flag5)
+				if (this.m_baseTime != DateTime.MinValue)
 				{
-					int mXMax = this.m_nXMax;
-					int num2 = (mXMax >= 30000) ? 10 : ((mXMax < 10000) ? 1 : 5);
-					DateTime dateTime = this.m_baseTime;
-					dateTime = dateTime.AddSeconds((double)(num2 - this.m_baseTime.Second % num2));
-					DateTime dateTime2 = dateTime.AddMilliseconds((double)(-(double)this.m_baseTime.Millisecond));
-					dateTime = dateTime2;
-					TimeSpan timeSpan = dateTime2 - this.m_baseTime;
+					int iMemori = (this.m_nXMax >= 30000) ? 10 : ((this.m_nXMax < 10000) ? 1 : 5);
+					DateTime stamp = this.m_baseTime.AddSeconds((double)(iMemori - this.m_baseTime.Second % iMemori));
+					stamp = stamp.AddMilliseconds((double)(-(double)this.m_baseTime.Millisecond));
+					TimeSpan timeSpan = stamp - this.m_baseTime;
 					Font font4 = new Font("small font", 7f);
-					int num3 = timeSpan.Seconds * 1000;
-					int i = (int)(timeSpan.Milliseconds + num3);
+					int iSecMsec = timeSpan.Seconds * 1000;
+					int i = timeSpan.Milliseconds + iSecMsec;
 					int j = 0;
 					while (i < this.m_nXMax)
 					{
-						float num = (float)(base.Width - 170) / (float)this.m_nXMax * (float)i;
-						DateTime dateTime3 = dateTime.AddSeconds((double)j);
-						int second = dateTime3.Second;
-						int minute = dateTime3.Minute;
+						float fDrawWidth = (float)(base.Width - 170) / (float)this.m_nXMax * (float)i;
+						DateTime stampnow = stamp.AddSeconds((double)j);
+						int second = stampnow.Second;
+						int minute = stampnow.Minute;
 						string text = minute.ToString("00") + ":" + second.ToString("00");
 						sizeF = e.Graphics.MeasureString(text, font4);
-						bool flag6 = num - sizeF.Width * 0.5f > 0f;
-						if (flag6)
+						if (fDrawWidth - sizeF.Width * 0.5f > 0f)
 						{
-							e.Graphics.FillRectangle(Brushes.WhiteSmoke, num - sizeF.Width * 0.5f, (float)base.Height * 0.5f - sizeF.Height * 1.3f, sizeF.Width, sizeF.Height);
-							e.Graphics.DrawString(text, font4, Brushes.Black, num - sizeF.Width * 0.5f, (float)base.Height * 0.5f - sizeF.Height * 1.3f);
+							e.Graphics.FillRectangle(Brushes.WhiteSmoke, fDrawWidth - sizeF.Width * 0.5f, (float)base.Height * 0.5f - sizeF.Height * 1.3f, sizeF.Width, sizeF.Height);
+							e.Graphics.DrawString(text, font4, Brushes.Black, fDrawWidth - sizeF.Width * 0.5f, (float)base.Height * 0.5f - sizeF.Height * 1.3f);
 						}
-						i = num2 * 1000 + i;
-						j = num2 + j;
+						i = iMemori * 1000 + i;
+						j = iMemori + j;
 					}
 				}
 			}
@@ -482,8 +438,7 @@ namespace AccelViewer {
 		
 		public void SetBatt(float fBatt, Image BattImage) {
 			this.m_fBatt = fBatt;
-			bool flag = fBatt != 0f;
-			if (flag)
+			if (fBatt != 0f)
 			{
 				this.m_BattImage = BattImage;
 			}
@@ -538,8 +493,7 @@ namespace AccelViewer {
 		}
 		
 		protected override void Dispose(bool disposing) {
-			bool flag = disposing;
-			if (flag)
+			if (disposing)
 			{
 				try
 				{
