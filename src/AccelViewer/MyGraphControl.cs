@@ -83,13 +83,10 @@ namespace AccelViewer
 
 			int	t,mill;
 			int iCount;
-            int nHour, nMin, nSec, nMsec;
+            int nMsec;
 
             // ベースの時間計算（Ｘ軸位置計算用。ミリ秒単位に変換）
-            nHour = dtBaseTime.Hour * 60;
-            nMin = ( (dtBaseTime.Minute + nHour) * 60);
-            nSec = ( (dtBaseTime.Second + nMin) * 1000);
-            nMsec = (dtBaseTime.Millisecond + nSec);
+            nMsec = ((dtBaseTime.Hour * 60 + dtBaseTime.Minute) * 60 + dtBaseTime.Second) * 1000 + dtBaseTime.Millisecond;
 
             m_baseTime = dtBaseTime;
             m_nXMax = iScaleX;	// 現在の軸スケール
@@ -200,7 +197,6 @@ namespace AccelViewer
 				e.Graphics.TransformPoints(CoordinateSpace.Page, CoordinateSpace.World, p);
 
                 // 背景グリッド（水平線）
-				iScaleMaxY = m_nYMax;
                 Pen LGPen = Pens.LightGray;
                 int t;
                 for (t = -iScaleMaxY;
@@ -214,7 +210,6 @@ namespace AccelViewer
                 for (t = 1000 - m_baseTime.Millisecond;
                     t < m_nXMax; t += 1000)
                 {
-					iScaleMaxY = m_nYMax;
                     e.Graphics.DrawLine(LGPen, t, iScaleMaxY, t, -iScaleMaxY);
                 }
 
@@ -238,7 +233,6 @@ namespace AccelViewer
                 mut.ReleaseMutex();
 
                 // Ｙ軸の太線
-				iScaleMaxY = m_nYMax;
                 e.Graphics.DrawLine(Pens.Black, 0, iScaleMaxY, 0, -iScaleMaxY);
                 
                 // 前段の世界座標指定を戻す
@@ -253,12 +247,11 @@ namespace AccelViewer
                 {
                     // 目盛間間隔の決定
 					int iMemori;
-					iScaleMaxY=m_nXMax;
-                    if (iScaleMaxY >= 30000)
+                    if (m_nXMax >= 30000)
                     {
                         iMemori = 10;
                     }
-                    else if (iScaleMaxY < 10000)
+                    else if (m_nXMax < 10000)
                     {
                         iMemori = 1;
                     }

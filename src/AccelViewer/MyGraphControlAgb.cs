@@ -159,12 +159,9 @@ namespace AccelViewer
 			int t_ms;
 			int s_ms;
 			int m_ms;
-			int uL;
+			int nBaseTime;
 			
-			int tmpHour = dtBaseTime.Hour * 60;
-			int tmpMin = (dtBaseTime.Minute + tmpHour) * 60;
-			int tmpSec = (dtBaseTime.Second + tmpMin) * 1000;
-			uL = dtBaseTime.Millisecond + tmpSec;
+			nBaseTime = ((dtBaseTime.Hour * 60 + dtBaseTime.Minute) * 60 + dtBaseTime.Second) * 1000 + dtBaseTime.Millisecond;
 
 			//真ん中のゼロ時刻
 			m_baseTime = dtBaseTime ;
@@ -204,7 +201,7 @@ namespace AccelViewer
 				for(i=dataCount-1;i>=0;i--)
 				{
 					//描画する配列の作成(ここで位置調整)
-					if (data.time[i] < uL)
+					if (data.time[i] < nBaseTime)
 					{
 						arrPointX[i].X=0;
 						arrPointX[i].Y= data.AX[i];
@@ -221,7 +218,7 @@ namespace AccelViewer
 						break;
 					}
 					
-					ms = data.time[i]-uL;
+					ms = data.time[i]-nBaseTime;
 					//m
 					t_ms = ms / 60000;
 					ms = ms - (t_ms*60000);
@@ -281,8 +278,7 @@ namespace AccelViewer
 			{
 				w = (float)(this.Height / (m_nYMax * 0.002) * i) ;
 				p = new PointF(-30, s.Height * -0.5f + w);
-				RectangleF temp = new RectangleF(p, s);
-				rectTmp = temp;
+				rectTmp = new RectangleF(p, s);
 				g.DrawString(string.Format("{0, 5}", (i*-1000)), font, Brushes.Black, rectTmp, format);
 			}
 			font = new Font("small font", 10, FontStyle.Bold);
@@ -374,7 +370,7 @@ namespace AccelViewer
 			int i;
 			float w;
 			Point[] ptTmp ;
-			int y,x;
+			int x;
 			Matrix m2;
 			Font font = new Font("small font", 6);
 
@@ -393,7 +389,7 @@ namespace AccelViewer
 			{
 				if( (ptTmp = this.arrPointGX) != null ) if( ptTmp.Length > 1 )
 				{
-					if( m_checkDspGyroX ) g.DrawLines(this.m_PenGX, ptTmp); ;
+					if( m_checkDspGyroX ) g.DrawLines(this.m_PenGX, ptTmp);
 					if( m_checkDspGyroY ) g.DrawLines(this.m_PenGY, this.arrPointGY);
 					if( m_checkDspGyroZ ) g.DrawLines(this.m_PenGZ, this.arrPointGZ);
 				}
@@ -401,8 +397,7 @@ namespace AccelViewer
 
 			x = m_nXMax;
 			g.FillRectangle(m_brushMask,x,-10000,(int)(x/500)*50,20000);
-			y = m_nXMax;
-			g.DrawLine(Pens.Black, y, -10000, y, 20000);
+			g.DrawLine(Pens.Black, x, -10000, x, 20000);
 
 			#region 基準
 			//ジャイロ
@@ -424,8 +419,7 @@ namespace AccelViewer
 			{
 				w = (float)(this.Height / (m_nGYMax * 0.02) * i);
 				p = new PointF((float)this.Width - 170, (float)s.Height * -0.5f + w);
-				RectangleF temp = new RectangleF(p, s);
-				rectTmp = temp;
+				rectTmp = new RectangleF(p, s);
 				g.DrawString(string.Format("{0, 4}", (i*-100)), font, Brushes.Black, rectTmp, format);
 			}
 			#endregion
@@ -446,7 +440,7 @@ namespace AccelViewer
 				float y;
 				string str;
 
-				#region  unko
+				#region  文字表示用フォント
 				Font font = new Font("small font", 6);
 
 				//Draw
@@ -469,7 +463,7 @@ namespace AccelViewer
 					if( (ptTmp = this.arrPointX) != null ) if( ptTmp.Length > 1 )
 					{
 						//ここでONOFF切り替え
-						if( m_checkDspX ) e.Graphics.DrawLines(this.m_PenX, ptTmp); ;
+						if( m_checkDspX ) e.Graphics.DrawLines(this.m_PenX, ptTmp);
 						if( m_checkDspY ) e.Graphics.DrawLines(this.m_PenY, this.arrPointY);
 						if( m_checkDspZ ) e.Graphics.DrawLines(this.m_PenZ, this.arrPointZ);
 					}
