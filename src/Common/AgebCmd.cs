@@ -118,12 +118,10 @@ public class AgebCmd : CmdResp
     /// 
     public void closeCsvFile()
     {
-        MyFileAccess ma = m_fileAccess;
-
         // ファイルがオープンしている場合はクローズ
-        if (ma.m_swSaveCsvFile != null)
+        if (m_fileAccess.m_swSaveCsvFile != null)
         {
-            ma.close();
+            m_fileAccess.close();
         }
     }
     //****************************************************************

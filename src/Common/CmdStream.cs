@@ -11,7 +11,7 @@ public class CmdStream
     protected bool m_bCmdMode;
     protected byte m_ChCr = 0x0D;
     protected byte m_ChLf = 0x0A;
-    protected string m_strCrLf = '\r' + '\n'.ToString();
+    protected string m_strCrLf = "\r\n";
 
     public CmdStream()
     {

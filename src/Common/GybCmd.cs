@@ -493,8 +493,6 @@ public class GybCmd : CmdResp
     {
         while (true)
         {
-            int ret;
-
             try
             {
                 DateTime dtNow = DateTime.Now;
@@ -502,15 +500,13 @@ public class GybCmd : CmdResp
                 short iResult = this.m_CommandRsp.iResult;
                 if (iResult != -1)
                 {
-                    ret = iResult;
-                    return ret;
+                    return iResult;
                 }
 
                 DateTime t = this.m_CommandRsp.dtSendDt.AddMilliseconds(5000.0);
                 if (DateTime.Compare(dtNow, t) > 0)
                 {
-                    ret = 2;
-                    return ret;
+                    return 2;
                 }
             }
             catch

@@ -366,7 +366,7 @@ public class SenbCmd : CmdResp
 		Int16	X;
 		Int16	Y;
 		Int16	Z;
-		String str,strDat;
+		String strDat;
 	 	
 		tmp = RxBin[ 4 ]; tmp *= 256;
 		tmp += RxBin[ 5 ]; tmp *= 256;
@@ -561,7 +561,6 @@ public class SenbCmd : CmdResp
 	{
 		int	iRet;
 		Int16	re;
-		_command_resp	cr;
 		DateTime		dtNow, dtOut;
 
 		try
@@ -569,11 +568,10 @@ public class SenbCmd : CmdResp
 			while( true )
 			{
 				dtNow = DateTime.Now;
-				cr = m_CommandRsp;
-				re = cr.iResult;
+				re = m_CommandRsp.iResult;
 				if( re == -1 )								// 結果を受信していない場合
 				{
-					dtOut = cr.dtSendDt.AddMilliseconds(5000);		//	送信時間が5秒以上、経過
+					dtOut = m_CommandRsp.dtSendDt.AddMilliseconds(5000);		//	送信時間が5秒以上、経過
 					if( DateTime.Compare(dtNow, dtOut) > 0 ){
 						iRet = 2;
 						break;

@@ -14,9 +14,8 @@ public class SerialCmd : CmdStream, IDisposable
 
     public SerialCmd()
     {
-        SerialPort port = new SerialPort();
-        m_Port = port;
-        port.WriteBufferSize = 256;
+        m_Port = new SerialPort();
+        m_Port.WriteBufferSize = 256;
         m_Port.Handshake = Handshake.RequestToSend;
         m_Port.WriteTimeout = 500;
         m_Port.ReadTimeout = 0;
