@@ -102,7 +102,7 @@ public class FormMainTests
 
             Click(form, "button_stop");
             Assert.Equal("stop all", Received(pty).Last());
-            Assert.False(form.m_arrPort[0].IsOpen);
+            Assert.Null(form.m_arrPort[0].Port);
             string[] lines = File.ReadAllLines(setting.m_strFolderName + "\\m.csv");
             Assert.Equal(5, lines.Length);
             Assert.StartsWith("ageb,,", lines[4]);
@@ -166,8 +166,24 @@ public class FormMainTests
             Click(form, "button_start");
             form.Close();
             Assert.Equal("stop all", Received(pty).Last());
-            Assert.False(form.m_arrPort[0].IsOpen);
+            Assert.Null(form.m_arrPort[0].Port);
         }
+    }
+
+    // 途中で切れた設定ファイル：既定値で起動し、設定ファイルを書き直す
+    [Fact]
+    public void Start_CutSettingsFileGivesDefaults()
+    {
+        settingData setting = DialogTests.Defaults();
+        setting.m_strFolderName = "/tmp/cut";
+        setting.writeAllSettingData();
+        string strPath = AppDomain.CurrentDomain.BaseDirectory + @"\" + "config";
+        File.WriteAllLines(strPath, File.ReadAllLines(strPath).Take(30));
+        FormMain form = new FormMain();
+        form.Show();
+        Assert.Equal("c:\\", form.m_settingData.m_strFolderName);
+        Assert.True(new settingData().readAllSettingData());
+        form.Close();
     }
 
     [Fact]

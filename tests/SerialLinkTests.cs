@@ -41,9 +41,24 @@ public class SerialLinkTests
             Assert.Equal(new[] { 1000, 1010 }, data.time);
             Assert.Equal(new short[] { 3, 6 }, data.GZ);
 
-            Assert.False(stream.Close());
+            Assert.True(stream.Close());
             Assert.False(stream.IsOpen);
         }
+    }
+
+    // センサー側が消えてバッファを捨てられなくても、閉じるとポートは閉じ（失敗を返す）、破棄でSerialPortも破棄して手放す
+    [Fact]
+    public void SensorStream_CloseAfterSensorGoneClosesThenDisposeReleases()
+    {
+        SensorStream stream = new SensorStream();
+        using (PtyPair pty = new PtyPair())
+        {
+            Assert.True(stream.Open(pty.Port));
+        }
+        Assert.False(stream.Close());
+        Assert.False(stream.IsOpen);
+        stream.Dispose();
+        Assert.Null(stream.Port);
     }
 
     [Fact]

@@ -49,12 +49,20 @@ namespace AccelViewer
 		}
 
 		//------------------------------------------------------------
-		// 読み込み時の処理：設定ファイルを読む（初回は既定値を書く）
+		// 読み込み時の処理：設定ファイルを読む（初回と読めない場合は既定値を書く）
 		//------------------------------------------------------------
 		private void FormMain_Load(object sender, EventArgs e)
 		{
 			m_settingData = new settingData();
-			m_settingData.readAllSettingData();
+			try
+			{
+				m_settingData.readAllSettingData();
+			}
+			catch (Exception)
+			{
+				m_settingData.DeleteSettingDataFile();
+				m_settingData.readAllSettingData();
+			}
 			comboBox_model.SelectedIndex = 0;
 			setRunning(false);
 		}

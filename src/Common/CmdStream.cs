@@ -182,7 +182,7 @@ public class CmdStream
                         // 異常処理
                         string[] s = tokenizer("dummy dummy", " ");
                         m_strBinCmdToken = s;
-                        System.Diagnostics.Debug.WriteLine("CmdStream::AnalyzeRxBuf : " + "Long text error! : m_strBinCmdToken[" + s + "]");
+                        System.Diagnostics.Debug.WriteLine("CmdStream::AnalyzeRxBuf : " + "Long text error! : m_strBinCmdToken[" + string.Join(" ", s) + "]");
                         m_RxBuf.RemoveRange(0, i + 1);
                         return;
                     }

@@ -29,9 +29,10 @@ public class SerialCmd : CmdStream, IDisposable
         if (m_Port.IsOpen == true)
         {
             Close();
-            m_Port.Dispose();
-            m_Port = null;
         }
+        m_Port.Dispose();
+        m_Port = null;
+        mut.Dispose();
     }
 
     public ref SerialPort Port
@@ -91,7 +92,7 @@ public class SerialCmd : CmdStream, IDisposable
         String strCmd = null;
         if (strCmdToken != null)
         {
-            strCmd = strCmdToken.ToString();
+            strCmd = string.Join(" ", strCmdToken);
         }
         System.Diagnostics.Debug.WriteLine("SerialCmd::RxLine() " + "[" + strCmd + "]" + "[" + strLine + "]");
         return true;
@@ -103,7 +104,7 @@ public class SerialCmd : CmdStream, IDisposable
         String strCmd = null;
         if (strCmdToken != null)
         {
-            strCmd = strCmdToken.ToString();
+            strCmd = string.Join(" ", strCmdToken);
         }
 
         System.Diagnostics.Debug.Write("SerialCmd::RxBin() " + "[" + strCmd + "]");
@@ -158,17 +159,23 @@ public class SerialCmd : CmdStream, IDisposable
         mut.WaitOne();
         try
         {
-            m_Port.DiscardInBuffer();
-            m_Port.DiscardOutBuffer();
-            m_Port.Close();
+            try
+            {
+                m_Port.DiscardInBuffer();
+                m_Port.DiscardOutBuffer();
+            }
+            finally
+            {
+                m_Port.Close();
+            }
         }
         catch (Exception)
         {
             mut.ReleaseMutex();
-            return true;
+            return false;
         }
         mut.ReleaseMutex();
-        return false;
+        return true;
     }
 
     private void OnDataReceived(System.Object sender, SerialDataReceivedEventArgs e)

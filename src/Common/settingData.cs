@@ -153,6 +153,7 @@ public class settingData : IDisposable
                     strBuf.Add(sr.ReadLine());
                 } while (!sr.EndOfStream);
             }
+            sr.Close();
             count = 0;
             if (0 < strBuf.Count)
             {
@@ -398,7 +399,6 @@ public class settingData : IDisposable
                     count++;
                 } while (count < strBuf.Count);
             }
-            sr.Close();
 
             return true;
         }
@@ -488,7 +488,7 @@ public class settingData : IDisposable
 
         try
         {
-            StreamWriter sw = new StreamWriter(m_strSettingFilePath);
+            using StreamWriter sw = new StreamWriter(m_strSettingFilePath);
             sw.WriteLine(m_strSettingFilePath);
             if (m_arrPortBattDat.Length > 0)
             {
