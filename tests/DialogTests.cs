@@ -43,9 +43,9 @@ public class DialogTests
         Assert.Equal("/tmp/out", setting.m_strFolderName);
     }
 
-    // 起動時刻の欄を空にしてOK：範囲外のメッセージを出し、閉じずに待つ
+    // 起動時刻の欄が空、またはＡＤ値トリガが範囲（-1023～1023）外でOK：メッセージを出し、閉じずに待つ
     [Fact]
-    public void DlgPortAndBattery_EmptyHourShowsMessageAndStaysOpen()
+    public void DlgPortAndBattery_OutOfRangeInputShowsMessageAndStaysOpen()
     {
         settingData setting = Defaults();
         DlgPortAndBattery dlg = new DlgPortAndBattery();
@@ -59,7 +59,7 @@ public class DialogTests
         {
             foreach (Form form in Application.OpenForms)
             {
-                if (form != dlg && form.Text == "トリガ起動入力値チェック")
+                if (form != dlg)
                 {
                     strShown = form.Text;
                     form.Close();
@@ -69,11 +69,18 @@ public class DialogTests
         };
         timer.Start();
         Field<Button>(dlg, "button_OK").PerformClick();
-        timer.Stop();
         Assert.Equal("トリガ起動入力値チェック", strShown);
         Assert.NotEqual(DialogResult.OK, dlg.DialogResult);
         Assert.Equal(Cursors.Default, dlg.Cursor);
         Assert.Equal(23, setting.m_iTrgTimeHH);
+
+        Field<MaskedTextBox>(dlg, "maskedTextBox_trgTimeHH").Text = "23";
+        Field<TextBox>(dlg, "textBox_trgAD1").Text = "1024";
+        strShown = null;
+        Field<Button>(dlg, "button_OK").PerformClick();
+        timer.Stop();
+        Assert.Equal("error!", strShown);
+        Assert.NotEqual(DialogResult.OK, dlg.DialogResult);
         dlg.Close();
     }
 

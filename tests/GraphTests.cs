@@ -69,6 +69,14 @@ public class GraphTests
         Assert.Equal(12, graph.arrPointY[1].Y);
         Assert.Equal(0, graph.arrPointX[0].X);
         Assert.Equal(1, graph.arrPointX[0].Y);
+
+        // 一つの軸だけ数が足りない（受信の途中）：点の配列は前のまま
+        data.time.Add(BASE_MS + 1600);
+        data.Y.Add(22);
+        data.Z.Add(23);
+        graph.SetData(5000, BASE, ref data);
+        Assert.Equal(2, graph.arrPointY.Length);
+        Assert.Equal(12, graph.arrPointY[1].Y);
     }
 
     // 線の太さはペンに入り、色を変えても残る

@@ -97,7 +97,7 @@ namespace AccelViewer
 				} 
 				else 
 				{
-					iFindIndex = listBox_trgCmdSndPort.FindString(m_settingData.m_strTrgCmdSndPort);
+					iFindIndex = listBox_trgCmdSndPort.FindStringExact(m_settingData.m_strTrgCmdSndPort);
 					if (iFindIndex >= 0) 
 					{
 						listBox_trgCmdSndPort.SelectedIndex = iFindIndex;
@@ -114,7 +114,7 @@ namespace AccelViewer
 				} 
 				else 
 				{
-					iFindIndex = listBox_trgCmdRcvPort.FindString(m_settingData.m_strTrgCmdRcvPort);
+					iFindIndex = listBox_trgCmdRcvPort.FindStringExact(m_settingData.m_strTrgCmdRcvPort);
 					if (iFindIndex >= 0) 
 					{
 						listBox_trgCmdRcvPort.SelectedIndex = iFindIndex;
@@ -135,7 +135,7 @@ namespace AccelViewer
 				} 
 				else 
 				{
-					iFindIndex = listBox_PortNoPort1.FindString(m_settingData.m_arrPortBattDat[0].strPortNo);
+					iFindIndex = listBox_PortNoPort1.FindStringExact(m_settingData.m_arrPortBattDat[0].strPortNo);
 					if (iFindIndex >= 0) 
 					{
 						listBox_PortNoPort1.SelectedIndex = iFindIndex;
@@ -156,7 +156,7 @@ namespace AccelViewer
 				} 
 				else 
 				{
-					iFindIndex = listBox_PortNoPort2.FindString(m_settingData.m_arrPortBattDat[1].strPortNo);
+					iFindIndex = listBox_PortNoPort2.FindStringExact(m_settingData.m_arrPortBattDat[1].strPortNo);
 					if (iFindIndex >= 0) 
 					{
 						listBox_PortNoPort2.SelectedIndex = iFindIndex;
@@ -177,7 +177,7 @@ namespace AccelViewer
 				} 
 				else 
 				{
-					iFindIndex = listBox_PortNoPort3.FindString(m_settingData.m_arrPortBattDat[2].strPortNo);
+					iFindIndex = listBox_PortNoPort3.FindStringExact(m_settingData.m_arrPortBattDat[2].strPortNo);
 					if (iFindIndex >= 0) 
 					{
 						listBox_PortNoPort3.SelectedIndex = iFindIndex;
@@ -198,7 +198,7 @@ namespace AccelViewer
 				} 
 				else 
 				{
-					iFindIndex = listBox_PortNoPort4.FindString(m_settingData.m_arrPortBattDat[3].strPortNo);
+					iFindIndex = listBox_PortNoPort4.FindStringExact(m_settingData.m_arrPortBattDat[3].strPortNo);
 					if (iFindIndex >= 0) 
 					{
 						listBox_PortNoPort4.SelectedIndex = iFindIndex;
@@ -219,7 +219,7 @@ namespace AccelViewer
 				} 
 				else 
 				{
-					iFindIndex = listBox_PortNoPort5.FindString(m_settingData.m_arrPortBattDat[4].strPortNo);
+					iFindIndex = listBox_PortNoPort5.FindStringExact(m_settingData.m_arrPortBattDat[4].strPortNo);
 					if (iFindIndex >= 0) 
 					{
 						listBox_PortNoPort5.SelectedIndex = iFindIndex;
@@ -240,7 +240,7 @@ namespace AccelViewer
 				} 
 				else 
 				{
-					iFindIndex = listBox_PortNoPort6.FindString(m_settingData.m_arrPortBattDat[5].strPortNo);
+					iFindIndex = listBox_PortNoPort6.FindStringExact(m_settingData.m_arrPortBattDat[5].strPortNo);
 					if (iFindIndex >= 0) 
 					{
 						listBox_PortNoPort6.SelectedIndex = iFindIndex;
@@ -261,7 +261,7 @@ namespace AccelViewer
 				} 
 				else 
 				{
-					iFindIndex = listBox_PortNoPort7.FindString(m_settingData.m_arrPortBattDat[6].strPortNo);
+					iFindIndex = listBox_PortNoPort7.FindStringExact(m_settingData.m_arrPortBattDat[6].strPortNo);
 					if (iFindIndex >= 0) 
 					{
 						listBox_PortNoPort7.SelectedIndex = iFindIndex;
@@ -481,7 +481,7 @@ namespace AccelViewer
 						try {
 							if (textBox_trgAD1.Text != "" && textBox_trgAD1.Text != "n") 
 							{
-								if (System.Convert.ToInt16(textBox_trgAD1.Text) < -1024 || System.Convert.ToInt16(textBox_trgAD1.Text) > 1024) 
+								if (System.Convert.ToInt16(textBox_trgAD1.Text) < -1023 || System.Convert.ToInt16(textBox_trgAD1.Text) > 1023) 
 								{
 									MessageBox.Show("ＡＤ値トリガ起動（ｃｈ１）の値が異常です。\n-1023～1023の間で設定してください。",
 									                "error!", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -506,7 +506,7 @@ namespace AccelViewer
 						try {
 							if (textBox_trgAD2.Text != "" && textBox_trgAD2.Text != "n") 
 							{
-								if (System.Convert.ToInt16(textBox_trgAD2.Text) < -1024 || System.Convert.ToInt16(textBox_trgAD2.Text) > 1024) 
+								if (System.Convert.ToInt16(textBox_trgAD2.Text) < -1023 || System.Convert.ToInt16(textBox_trgAD2.Text) > 1023) 
 								{
 									MessageBox.Show("ＡＤ値トリガ起動（ｃｈ２）の値が異常です。\n-1023～1023の間で設定してください。",
 									                "error!", MessageBoxButtons.OK, MessageBoxIcon.Hand);

@@ -75,6 +75,7 @@ namespace AccelViewer
 			{
 				m_settingData.writeAllSettingData();
 			}
+			dlg.Dispose();
 		}
 
 		//------------------------------------------------------------
@@ -222,6 +223,7 @@ namespace AccelViewer
 				dlg.setData(ref m_settingData);
 				dlg.setListData(m_ReceiveMemlrCmd);
 				result = dlg.ShowDialog(this);
+				dlg.Dispose();
 				if (result == DialogResult.Cancel)
 				{
 					break;

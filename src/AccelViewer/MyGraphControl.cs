@@ -93,7 +93,7 @@ namespace AccelViewer
             
             // ここから本気
             iCount = data.time.Count;
-            if( iCount!=data.X.Count && iCount!=data.Y.Count && iCount!=data.Z.Count )
+            if( iCount!=data.X.Count || iCount!=data.Y.Count || iCount!=data.Z.Count )
             {
                 mut.ReleaseMutex();
                 return	iCount;
@@ -128,6 +128,8 @@ namespace AccelViewer
             }
 			}catch(Exception e){
 				System.Diagnostics.Debug.WriteLine("描画処理エラー\n["+e.Message+"]\n");
+				arrPointX = null;
+				iCount = 0;
 			}
             mut.ReleaseMutex();
            return iCount;
@@ -176,6 +178,7 @@ namespace AccelViewer
                     Rectangle recImage;
                     recImage = new Rectangle(-95, 12, 40, 16);
                     e.Graphics.DrawImage(m_BattImage, recImage);
+                    ft.Dispose();
                     ft = new Font("small font", 10);
                     e.Graphics.DrawString(m_fBatt.ToString("F2") + "V", ft,
                         Brushes.Black, -90, 30);
@@ -322,7 +325,12 @@ namespace AccelViewer
                             nStampAdd += iMemori;
                         } while (t < m_nXMax);
                     }
+                    fsmall7.Dispose();
                 }
+                fsmall.Dispose();
+                sf.Dispose();
+                ft.Dispose();
+                m.Dispose();
             }
         }
 
@@ -429,8 +437,11 @@ namespace AccelViewer
 		/// <param name="z"></param>
 		public void SetColor(Color x, Color y, Color z)
 		{
+			m_PenX.Dispose();
 			m_PenX = new Pen(x, m_iThickness);
+			m_PenY.Dispose();
 			m_PenY = new Pen(y, m_iThickness);
+			m_PenZ.Dispose();
 			m_PenZ = new Pen(z, m_iThickness);
 		}
 
@@ -440,6 +451,10 @@ namespace AccelViewer
             {
                 try
                 {
+                    m_PenX.Dispose();
+                    m_PenY.Dispose();
+                    m_PenZ.Dispose();
+                    mut.Dispose();
                     DisposeComponents();
                 }
                 finally { base.Dispose(true); }

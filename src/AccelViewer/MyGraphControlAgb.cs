@@ -106,6 +106,14 @@ namespace AccelViewer
 			{
 				try
 				{
+					m_PenX.Dispose();
+					m_PenY.Dispose();
+					m_PenZ.Dispose();
+					m_PenGX.Dispose();
+					m_PenGY.Dispose();
+					m_PenGZ.Dispose();
+					m_brushMask.Dispose();
+					mut.Dispose();
 					if(components != null)
 						components.Dispose();
 					return;
@@ -246,6 +254,9 @@ namespace AccelViewer
 			catch(Exception  ec )
 			{
 				Debug.WriteLine( "描画処理エラー\n[" + ec.Message + "]\n" );
+				arrPointX = null;
+				arrPointGX = null;
+				dataCount = 0;
 			}
 			mut.ReleaseMutex();			
 			#endregion
@@ -281,6 +292,7 @@ namespace AccelViewer
 				rectTmp = new RectangleF(p, s);
 				g.DrawString(string.Format("{0, 5}", (i*-1000)), font, Brushes.Black, rectTmp, format);
 			}
+			font.Dispose();
 			font = new Font("small font", 10, FontStyle.Bold);
 			RectangleF rect = new RectangleF(-120, -8.0f, 100.0f, 16.0f);
 			g.DrawString(m_strLabel, font, Brushes.Black, rect);
@@ -291,6 +303,7 @@ namespace AccelViewer
 
 				g.DrawImage(m_BattImage,r);
 
+				font.Dispose();
 				font = new Font("small font", 10);
 				g.DrawString(Convert.ToString(m_fBatt) + "V",font,Brushes.Black,-90,30); 
 			}
@@ -358,6 +371,10 @@ namespace AccelViewer
 				}while (i < m_nGYMax*10) ;
 			}
 			#endregion
+			font.Dispose();
+			format.Dispose();
+			m.Dispose();
+			m2.Dispose();
 		}
 		#endregion
 
@@ -423,7 +440,9 @@ namespace AccelViewer
 				g.DrawString(string.Format("{0, 4}", (i*-100)), font, Brushes.Black, rectTmp, format);
 			}
 			#endregion
-
+			font.Dispose();
+			format.Dispose();
+			m2.Dispose();
 		}
 		#endregion
 
@@ -530,8 +549,11 @@ namespace AccelViewer
 							sec+=x;
 						} while( iMs < m_nXMax );
 					}
+					fontSmallCharacter.Dispose();
 				}
 				#endregion
+				font.Dispose();
+				m.Dispose();
 			}
 		}
 
@@ -645,11 +667,17 @@ namespace AccelViewer
 		/// <param name="z">Ｚの線の色</param>
 		public void SetColor(Color x,Color y,Color z,Color gx,Color gy,Color gz)
 		{
+			m_PenX.Dispose();
 			m_PenX = new Pen(x, m_iThickness);
+			m_PenY.Dispose();
 			m_PenY = new Pen(y, m_iThickness);
+			m_PenZ.Dispose();
 			m_PenZ = new Pen(z, m_iThickness);
+			m_PenGX.Dispose();
 			m_PenGX = new Pen(gx, m_iThickness);
+			m_PenGY.Dispose();
 			m_PenGY = new Pen(gy, m_iThickness);
+			m_PenGZ.Dispose();
 			m_PenGZ = new Pen(gz, m_iThickness);
 		}
 	}

@@ -167,6 +167,10 @@ namespace AccelViewer {
 			catch (Exception ex)
 			{
 				Debug.WriteLine("描画処理エラー\n[" + ex.Message + "]\n");
+				this.arrPointX = null;
+				this.arrPointGX = null;
+				this.arrPointAD1 = null;
+				count = 0;
 			}
 			this.mut.ReleaseMutex();
 			return count;
@@ -221,6 +225,9 @@ namespace AccelViewer {
 				RectangleF layoutRectangle = new RectangleF(location, sizeF);
 				g.DrawString(string.Format("{0, 4}", nLabel), font, Brushes.Black, layoutRectangle, format);
 			}
+			font.Dispose();
+			matrix.Dispose();
+			format.Dispose();
 		}
 		
 		public void DrawAD(Graphics g)
@@ -266,6 +273,9 @@ namespace AccelViewer {
 				RectangleF layoutRectangle = new RectangleF(location, sizeF);
 				g.DrawString(string.Format("{0, 4}", nLabel), font, Brushes.Black, layoutRectangle, format);
 			}
+			font.Dispose();
+			matrix.Dispose();
+			format.Dispose();
 		}
 		
 		public void DrawScaleNum(Graphics g)
@@ -306,6 +316,7 @@ namespace AccelViewer {
 			g.CompositingMode = CompositingMode.SourceOver;
 			g.TranslateTransform(120f, (float)base.Height * 0.5f);
 			sizeF = g.MeasureString("-9999", font);
+			format.Dispose();
 			format = new StringFormat
 			{
 				Alignment = StringAlignment.Far
@@ -325,6 +336,9 @@ namespace AccelViewer {
                 }
                 while (iStep <= 0);
             }
+			font.Dispose();
+			matrix.Dispose();
+			format.Dispose();
         }
 		
 		protected override void OnPaint(PaintEventArgs e) {
@@ -354,6 +368,7 @@ namespace AccelViewer {
 					e.Graphics.DrawImage(this.m_BattImage, rect);
 					Font font3 = new Font("small font", 10f);
 					e.Graphics.DrawString(this.m_fBatt.ToString("F2") + "V", font3, Brushes.Black, -90f, 30f);
+					font3.Dispose();
 				}
 				Matrix matrix = new Matrix(1f, 0f, 0f, -1f, 0f, 0f);
 				e.Graphics.Transform = matrix;
@@ -428,7 +443,12 @@ namespace AccelViewer {
 						i = iMemori * 1000 + i;
 						j = iMemori + j;
 					}
+					font4.Dispose();
 				}
+				font.Dispose();
+				format.Dispose();
+				font2.Dispose();
+				matrix.Dispose();
 			}
 		}
 		
@@ -482,13 +502,21 @@ namespace AccelViewer {
 		}
 		
 		public void SetColor(Color x, Color y, Color z, Color gx, Color gy, Color gz, Color ad1, Color ad2) {
+			this.m_PenX.Dispose();
 			this.m_PenX = new Pen(x);
+			this.m_PenY.Dispose();
 			this.m_PenY = new Pen(y);
+			this.m_PenZ.Dispose();
 			this.m_PenZ = new Pen(z);
+			this.m_PenGX.Dispose();
 			this.m_PenGX = new Pen(gx);
+			this.m_PenGY.Dispose();
 			this.m_PenGY = new Pen(gy);
+			this.m_PenGZ.Dispose();
 			this.m_PenGZ = new Pen(gz);
+			this.m_PenAD1.Dispose();
 			this.m_PenAD1 = new Pen(ad1);
+			this.m_PenAD2.Dispose();
 			this.m_PenAD2 = new Pen(ad2);
 		}
 		
@@ -497,6 +525,16 @@ namespace AccelViewer {
 			{
 				try
 				{
+					this.m_PenX.Dispose();
+					this.m_PenY.Dispose();
+					this.m_PenZ.Dispose();
+					this.m_PenGX.Dispose();
+					this.m_PenGY.Dispose();
+					this.m_PenGZ.Dispose();
+					this.m_PenAD1.Dispose();
+					this.m_PenAD2.Dispose();
+					this.m_brushMask.Dispose();
+					this.mut.Dispose();
 					DisposeComponents();
 				}
 				finally

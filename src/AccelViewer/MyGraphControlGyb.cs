@@ -71,6 +71,10 @@ namespace AccelViewer
 			{
 				if( disposing )
 				{
+					m_PenX.Dispose();
+					m_PenY.Dispose();
+					m_PenZ.Dispose();
+					mut.Dispose();
                     if (components != null)
                         components.Dispose();
 				}
@@ -154,6 +158,8 @@ namespace AccelViewer
             catch (System.Exception e)
             {
                 System.Diagnostics.Debug.WriteLine("描画処理エラー" + "\n[" + e.Message + "]" + "\n");
+                arrPointX = null;
+                count = 0;
             }
             mut.ReleaseMutex();
 
@@ -191,6 +197,7 @@ namespace AccelViewer
                     } while (tempScale <= m_nYMax / 100);
                 }
 
+                font.Dispose();
                 font = new System.Drawing.Font("small font", 10.0f, System.Drawing.FontStyle.Bold);
                 e.Graphics.DrawString(m_strLabel, font, System.Drawing.Brushes.Black, new System.Drawing.RectangleF(-120.0f, -8.0f, 100.0f, 16.0f));
 
@@ -198,6 +205,7 @@ namespace AccelViewer
                 if (m_BattImage != null)
                 {
                     e.Graphics.DrawImage(m_BattImage, new System.Drawing.Rectangle(-95, 12, (int)(16 * 2.5), 16));
+                    font.Dispose();
                     font = new System.Drawing.Font("small font", 10.0f);
                     e.Graphics.DrawString((m_fBatt).ToString("F2") + "V", font, System.Drawing.Brushes.Black, -90.0f, 30.0f);
                 }
@@ -299,7 +307,11 @@ namespace AccelViewer
                         }
                         tempTime = interval * 1000 + tempTime;
                     }
+                    scaleFont.Dispose();
                 }
+                font.Dispose();
+                sf.Dispose();
+                matrixFlip.Dispose();
             }
         }
 
@@ -337,8 +349,11 @@ namespace AccelViewer
 
 		public void SetColor( Color x, Color y, Color z )
 		{
+			m_PenX.Dispose();
 			m_PenX = new Pen( x );
+			m_PenY.Dispose();
 			m_PenY = new Pen( y );
+			m_PenZ.Dispose();
 			m_PenZ = new Pen( z );
 		}
     }

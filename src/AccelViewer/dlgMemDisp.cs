@@ -54,12 +54,11 @@ namespace AccelViewer {
 
 			m_settingData		= new settingData();
 			m_ReceiveMemlrCmd	= new dataReceiveMemlrCmd();
+			m_ReceiveMemlrCmd.arrMemlrData		= new string[8];
 			
 			for(int j=0;j<m_ReceiveMemlrCmd.arrMemlrData.Length;j++) {
 				m_ReceiveMemlrCmd.arrMemlrData[j] = "";
 			}			
-
-			m_ReceiveMemlrCmd.arrMemlrData		= new string[8];
 		}
 
 		protected override void Dispose(bool disposing) {
@@ -357,13 +356,20 @@ namespace AccelViewer {
 			int		jj;
 
 			arrPortList = DetectComPort.DetectSerialPorts.get();
+			if (arrPortList.Length == 0) {
+				MessageBox.Show("選択可能なCOMポートがありません。COMポートの設定を確認してください。",
+				                "異常", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+				this.Close();
+				return;
+			}
 			for(ii=0; ii<arrPortList.Length; ii++) {
 				listBox_PortNoPort1.Items.Add(arrPortList[ii]);
 			}
 			if (m_settingData.m_strMemCmdPort.Length == 0) {
 				listBox_PortNoPort1.SelectedIndex = 0;
 			} else {
-				jj = listBox_PortNoPort1.FindString(m_settingData.m_strMemCmdPort);
+				jj = listBox_PortNoPort1.FindStringExact(m_settingData.m_strMemCmdPort);
 				if (jj == -1) {
 					jj = 0;
 				}
