@@ -422,6 +422,7 @@ namespace AccelViewer
 			if (!stream.Open(strPortNo))
 			{
 				label_message.Text += strPortNo + " : ポートを開けません  ";
+				stream.Dispose();
 				return false;
 			}
 			switch (m_iModel)
